@@ -53,12 +53,12 @@ namespace Melvanex.DataAccess.ServiceAgents
                 CloudBlobContainer container = blobClient.GetContainerReference(containerName);
                 // Creating the container on each store means a caller never has to provision it
                 // first.
-                container.CreateIfNotExists();
+                await container.CreateIfNotExistsAsync();
 
                 // Permissions are rewritten on every store, so the last call decides the
                 // container's access level; mixing private and public stores in one container
                 // flips it back and forth.
-                container.SetPermissions(new BlobContainerPermissions
+                await container.SetPermissionsAsync(new BlobContainerPermissions
                 {
                     PublicAccess = (isPrivate ?? false) ? BlobContainerPublicAccessType.Off : BlobContainerPublicAccessType.Blob
                 });

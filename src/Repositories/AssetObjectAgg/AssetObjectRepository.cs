@@ -34,7 +34,7 @@ namespace Melvanex.DataAccess.Repositories.AssetObjectAgg
                 var result = await ctx.QueryAsync<Domain.Aggregates.SpaceAgg.SpaceDeal,
                     AssetObjectDeal, Domain.Aggregates.LocationAgg.Location,
                         AssetObjectDeal>(
-                              query: assetObjectQuery
+                              sql: assetObjectQuery
                           , map: (space, assetObject, location) =>
                               {
                                   // Location is taken from the first row of each object only;
@@ -81,7 +81,7 @@ namespace Melvanex.DataAccess.Repositories.AssetObjectAgg
                 var assetObjectQuery = AssetObjectQueries.AssetObjectsGetVisibleByBrokerId;
 
                 var result = await ctx.QueryAsync<AssetObject, Domain.Aggregates.AssetAgg.Asset, AssetObject>(
-                    query: assetObjectQuery,
+                    sql: assetObjectQuery,
                     map: (assetObject, asset) =>
                     {
                         assetObject.Asset = asset;
@@ -103,7 +103,7 @@ namespace Melvanex.DataAccess.Repositories.AssetObjectAgg
             {
                 var assetObjectQuery = AssetObjectQueries.AssetObjectsGetAvailableIdsByBrokerId;
 
-                var result = await ctx.QueryAsync<int>(query: assetObjectQuery, param: new { BrokerId = brokerId});
+                var result = await ctx.QueryAsync<int>(sql: assetObjectQuery, param: new { BrokerId = brokerId});
 
                 return result;
             }

@@ -25,7 +25,7 @@ namespace Melvanex.DataAccess.Repositories.ClientAgg
         {
             return await FindAsync(
                 ClientSpecifications.Any(brokerId),
-                specification: ClientSpecifications.Sorted.ById()
+                sort: ClientSpecifications.Sorted.ById()
             );
         }
 
@@ -33,7 +33,7 @@ namespace Melvanex.DataAccess.Repositories.ClientAgg
         {
             return await FindSingleAsync(
                 ClientSpecifications.ByIdAndBroker(id, brokerId),
-                specification: ClientSpecifications.Sorted.ById()
+                sort: ClientSpecifications.Sorted.ById()
             );
         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dapper;
-using DapperExtensions.Predicate;
 using Melvanex.DataAccess.Base;
 using Melvanex.DataAccess.Queries;
 using Melvanex.DataObjects;

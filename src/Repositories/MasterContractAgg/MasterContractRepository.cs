@@ -4,7 +4,6 @@ using Melvanex.DataAccess.Base;
 using Melvanex.DataAccess.Queries;
 using Melvanex.Domain.Aggregates.GlobalStatsAgg;
 using Melvanex.Domain.Aggregates.MasterContractAgg;
-using Melvanex.Domain.Aggregates.RentStatsAgg;
 
 namespace Melvanex.DataAccess.Repositories.MasterContractAgg
 {

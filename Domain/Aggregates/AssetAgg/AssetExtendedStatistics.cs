@@ -1,0 +1,9 @@
+namespace Melvanex.Domain.Aggregates.AssetAgg
+{
+    /// <summary>
+    /// Extended statistics of one asset or of a broker's assets; the figures come from its query.
+    /// </summary>
+    public class AssetExtendedStatistics
+    {
+    }
+}

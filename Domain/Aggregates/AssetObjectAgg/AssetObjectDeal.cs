@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Melvanex.Domain.Aggregates.LocationAgg;
+using Melvanex.Domain.Aggregates.SpaceAgg;
+
+namespace Melvanex.Domain.Aggregates.AssetObjectAgg
+{
+    /// <summary>
+    /// One tower with its location and the units in it that match a deal's criteria.
+    /// </summary>
+    public class AssetObjectDeal
+    {
+        public int AssetObjectId { get; set; }
+        public Location Location { get; set; }
+        public IList<SpaceDeal> Units { get; set; } = new List<SpaceDeal>();
+    }
+}

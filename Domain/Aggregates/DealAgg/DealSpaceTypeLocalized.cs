@@ -1,0 +1,10 @@
+namespace Melvanex.Domain.Aggregates.DealAgg
+{
+    /// <summary>
+    /// A space type a deal looks for, named in the caller's locale.
+    /// </summary>
+    public class DealSpaceTypeLocalized
+    {
+        public int DealId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Melvanex.Domain.Aggregates.FloorAgg
+{
+    /// <summary>
+    /// The lowest and highest floor of an asset; the figures come from its query.
+    /// </summary>
+    public class FloorRange
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Melvanex.Domain.Aggregates.IndustryStatsAgg
+{
+    /// <summary>
+    /// A tenant within an industry's statistics.
+    /// </summary>
+    public class IndustryStatsTenant
+    {
+        public int? IndustryId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Melvanex.Domain.Aggregates.RolloverAgg
+{
+    /// <summary>
+    /// The area whose leases end in one period; the figures come from its query.
+    /// </summary>
+    public class RolloverItem
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Melvanex.Domain.Aggregates.StatisticsAgg
+{
+    /// <summary>
+    /// Totals over the tenants with running leases; the figures come from its query.
+    /// </summary>
+    public class ActiveTenantsGlobalStats
+    {
+    }
+}
