@@ -6,30 +6,184 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class DealQueries
     {
-        public const string DealFindByCriteriaCreateTempTable = "";
-        public const string DealFindByCriteriaFromTemp = "";
-        public const string DealFindByCriteriaOptionsFromTemp = "";
-        public const string DealFindByCriteriaRepresentativesFromTemp = "";
-        public const string DealFindByCriteriaSelectTempTable = "";
-        public const string DealGetFull = "";
-        public const string DealGetFullByClientId = "";
-        public const string DealGetStats = "";
+        #region Filters
+
+        // The size of a deal: its one area, else the top of its range.
+        private const string Area = "COALESCE(d.RentableAreaDiscrete, d.RentableAreaMax, d.RentableAreaMin)";
+
+        // The towers of the deal's options with their assets, for the asset and city filters.
+        private const string OptionAssets = @"SELECT 1 FROM DealOption o JOIN DealOptionObject oo ON oo.DealOptionId = o.Id
+    JOIN AssetObject ao ON ao.Id = oo.AssetObjectId JOIN Asset a ON a.Id = ao.AssetId WHERE o.DealId = d.Id";
+
+        private const string BrokerFilter = "(@BrokerId IS NULL OR d.BrokerId = @BrokerId)";
+        private const string AreaFilter = "(@AreaFrom IS NULL OR " + Area + " >= @AreaFrom) AND (@AreaTo IS NULL OR " + Area + " <= @AreaTo)";
+        private const string SpaceTypeMatch = "EXISTS (SELECT 1 FROM DealSpaceType dst WHERE dst.DealId = d.Id AND dst.SpaceTypeId = ANY(@SpaceTypes))";
+        private const string AssetFilter = "(@f4 = 0 OR EXISTS (" + OptionAssets + " AND a.Id = ANY(@AssetIds)))";
+        private const string CityFilter = "(@f5 = 0 OR EXISTS (" + OptionAssets + " AND a.City = ANY(@Cities)))";
+        private const string MarketFilter = "(@f6 = 0 OR EXISTS (SELECT 1 FROM DealMarket dm WHERE dm.DealId = d.Id AND dm.MarketId = ANY(@MarketIds)))";
+
+        #endregion
+
+        #region Search
+
+        // One page of deal ids with their place in the sort order and the caller's locale; it lives
+        // until the unit of work ends.
+        public const string DealFindByCriteriaCreateTempTable =
+            "CREATE TEMP TABLE DealSearchPage (DealId integer NOT NULL, RowNumber bigint NOT NULL, LocaleId integer NOT NULL) ON COMMIT DROP";
+
+        // Sort fields: ClientName, LeadUser, DateCreated, StartDate, DateDead, Area, Stage; direction
+        // 0 ascending, 1 descending; ties and other fields by id.
+        public const string DealFindByCriteriaSelectTempTable = @"INSERT INTO DealSearchPage (DealId, RowNumber, LocaleId)
+SELECT Id, ROW_NUMBER() OVER (ORDER BY
+    CASE WHEN @SortDirection = 0 THEN TextKey END, CASE WHEN @SortDirection = 1 THEN TextKey END DESC,
+    CASE WHEN @SortDirection = 0 THEN DateKey END, CASE WHEN @SortDirection = 1 THEN DateKey END DESC,
+    CASE WHEN @SortDirection = 0 THEN NumberKey END, CASE WHEN @SortDirection = 1 THEN NumberKey END DESC, Id) AS RowNumber, @LocaleId
+FROM (
+    SELECT d.Id,
+        CASE @SortField WHEN 'ClientName' THEN c.Name WHEN 'LeadUser' THEN u.DisplayName END AS TextKey,
+        CASE @SortField WHEN 'DateCreated' THEN d.DateCreated WHEN 'StartDate' THEN d.StartDate WHEN 'DateDead' THEN d.DateDead END AS DateKey,
+        CASE @SortField WHEN 'Area' THEN " + Area + @" WHEN 'Stage' THEN d.DealStageId END AS NumberKey
+    FROM Deal d JOIN Client c ON c.Id = d.ClientId LEFT JOIN ""user"" u ON u.Id = d.LeadUserId
+    WHERE " + BrokerFilter + @" AND (d.DateDead IS NOT NULL) = @isDead
+        AND (@f1 = 0 OR d.DealStageId = ANY(@Stages))
+        AND (@f2 = 0 OR " + SpaceTypeMatch + @")
+        AND (@f3 = 0 OR c.IndustryId = ANY(@Industries))
+        AND " + AreaFilter + @"
+        AND " + AssetFilter + @" AND " + CityFilter + @" AND " + MarketFilter + @"
+        AND (@f7 = 0 OR d.LeadUserId = ANY(@LeadUserIds))
+        AND (@f8 = 0 OR d.DealTypeId = ANY(@DealTypes))
+) keys
+ORDER BY RowNumber OFFSET @Offset LIMIT @PageSize";
+
+        // Deal, client, lead user, dead-stage information, master contract, last comment and last
+        // change, each split at its Id.
+        public const string DealFindByCriteriaFromTemp = @"SELECT d.*, c.*, u.*,
+    i.Id, i.DealId, i.DealDeadStageOutcomeId, ol.Value AS DealDeadStageOutcome, i.DealDeadStageReasonId,
+    rl.Value AS DealDeadStageReason, i.Notes, d.DateDead AS TimeStamp,
+    mc.*, lc.*, ch.*
+FROM DealSearchPage p
+JOIN Deal d ON d.Id = p.DealId
+JOIN Client c ON c.Id = d.ClientId
+LEFT JOIN ""user"" u ON u.Id = d.LeadUserId
+LEFT JOIN DealDeadStageInformation i ON i.DealId = d.Id
+LEFT JOIN DealDeadStageOutcomeLocale ol ON ol.DealDeadStageOutcomeId = i.DealDeadStageOutcomeId AND ol.LocaleId = p.LocaleId
+LEFT JOIN DealDeadStageReasonLocale rl ON rl.DealDeadStageReasonId = i.DealDeadStageReasonId AND rl.LocaleId = p.LocaleId
+LEFT JOIN MasterContract mc ON mc.Id = d.MasterContractId
+LEFT JOIN LATERAL (" + DealCommentQueries.Select + "WHERE cm.DealId = d.Id" + DealCommentQueries.NewestFirst + @" LIMIT 1) lc ON true
+LEFT JOIN LATERAL (SELECT j.Id, j.Timestamp, j.UserId, ju.DisplayName AS UserDisplayName
+    FROM Journal j LEFT JOIN ""user"" ju ON ju.Id = j.UserId
+    WHERE j.EntityType = 5 AND j.EntityId = d.Id ORDER BY j.Timestamp DESC, j.Id DESC LIMIT 1) ch ON true
+ORDER BY p.RowNumber";
+
+        public const string DealFindByCriteriaOptionsFromTemp = DealOptionQueries.Select +
+            "WHERE o.DealId IN (SELECT DealId FROM DealSearchPage)" + DealOptionQueries.Order;
+
+        public const string DealFindByCriteriaRepresentativesFromTemp = @"SELECT dr.Id, dr.DealId, dr.RepresentativeId, r.*
+FROM DealRepresentative dr JOIN DealSearchPage p ON p.DealId = dr.DealId JOIN Representative r ON r.Id = dr.RepresentativeId
+ORDER BY p.RowNumber, r.Name, r.Id";
+
+        #endregion
+
+        #region Deal lists and ids
+
+        // Counts of the matching deals: all, live ones by stage, and dead ones.
+        public const string DealGetStats = @"SELECT COUNT(*)::int AS Total,
+    COUNT(*) FILTER (WHERE d.DateDead IS NULL AND d.DealStageId = 1)::int AS Inquiry,
+    COUNT(*) FILTER (WHERE d.DateDead IS NULL AND d.DealStageId = 2)::int AS Viewing,
+    COUNT(*) FILTER (WHERE d.DateDead IS NULL AND d.DealStageId = 3)::int AS Negotiating,
+    COUNT(*) FILTER (WHERE d.DateDead IS NULL AND d.DealStageId = 4)::int AS UnderOffer,
+    COUNT(*) FILTER (WHERE d.DateDead IS NULL AND d.DealStageId = 5)::int AS Executed,
+    COUNT(*) FILTER (WHERE d.DateDead IS NOT NULL)::int AS Dead
+FROM Deal d JOIN Client c ON c.Id = d.ClientId
+WHERE " + BrokerFilter + " AND (@f1 = 0 OR " + SpaceTypeMatch + @")
+    AND (@f2 = 0 OR c.IndustryId = ANY(@Industries)) AND " + AreaFilter + " AND " + AssetFilter;
+
+        public const string GetSpaceTypesWithinDeals = "SELECT Id, DealId, SpaceTypeId FROM DealSpaceType WHERE DealId = ANY(@Deals) ORDER BY DealId, Id";
+
+        public const string GetAssetObjectItemsWithinDeals = @"SELECT DISTINCT o.DealId, ao.AssetId, a.Name AS AssetName, ao.Id AS AssetObjectId, ao.Name AS AssetObjectName
+FROM DealOption o JOIN DealOptionObject oo ON oo.DealOptionId = o.Id
+JOIN AssetObject ao ON ao.Id = oo.AssetObjectId JOIN Asset a ON a.Id = ao.AssetId
+WHERE o.DealId = ANY(@Ids) AND (@BrokerId IS NULL OR ao.BrokerId = @BrokerId)
+ORDER BY o.DealId, ao.Id";
+
+        // Live deals in the viewing stage.
+        public const string GetDealsInViewingStage = "SELECT d.* FROM Deal d WHERE d.DealStageId = 2 AND d.DateDead IS NULL AND " +
+            BrokerFilter + " AND " + AssetFilter + " AND " + CityFilter + " AND " + MarketFilter + " ORDER BY d.Id";
+
+        public const string GetDealLeadUsers = @"SELECT u.* FROM ""user"" u
+WHERE EXISTS (SELECT 1 FROM Deal d WHERE d.LeadUserId = u.Id AND " + BrokerFilter + @")
+ORDER BY u.DisplayName, u.Id";
+
+        // Deals offered a tower of the asset, or the space within it.
+        private const string OptionObjectDeals = @"SELECT DISTINCT o.DealId FROM DealOption o JOIN Deal d ON d.Id = o.DealId
+JOIN DealOptionObject oo ON oo.DealOptionId = o.Id JOIN AssetObject ao ON ao.Id = oo.AssetObjectId
+";
+
+        public const string GetDealIdsByAssetId = OptionObjectDeals + "WHERE ao.AssetId = @AssetId AND " + BrokerFilter + " ORDER BY o.DealId";
+        public const string GetDealIdsBySpaceId = OptionObjectDeals +
+            "JOIN DealOptionSpace os ON os.DealOptionObjectId = oo.Id WHERE ao.AssetId = @AssetId AND os.SpaceId = @SpaceId AND " + BrokerFilter + " ORDER BY o.DealId";
+
+        #endregion
+
+        #region Full deals
+
+        private const string FullDealSelect = @"SELECT d.*, c.Name AS ClientName, c.ShortName AS ClientShortName,
+    u.DisplayName AS LeadUserDisplayName, tl.Value AS DealTypeName
+FROM Deal d JOIN Client c ON c.Id = d.ClientId LEFT JOIN ""user"" u ON u.Id = d.LeadUserId
+LEFT JOIN DealTypeLocale tl ON tl.DealTypeId = d.DealTypeId AND tl.LocaleId = @LocaleId
+";
+
+        // The dead-stage information with its outcome and reason named in the locale; it dates from
+        // the day the deal went dead.
+        private const string DeadInformationSelect = @"SELECT i.Id, i.DealId, i.DealDeadStageOutcomeId, ol.Value AS DealDeadStageOutcome,
+    i.DealDeadStageReasonId, rl.Value AS DealDeadStageReason, i.Notes, d.DateDead AS TimeStamp
+FROM DealDeadStageInformation i JOIN Deal d ON d.Id = i.DealId
+LEFT JOIN DealDeadStageOutcomeLocale ol ON ol.DealDeadStageOutcomeId = i.DealDeadStageOutcomeId AND ol.LocaleId = @LocaleId
+LEFT JOIN DealDeadStageReasonLocale rl ON rl.DealDeadStageReasonId = i.DealDeadStageReasonId AND rl.LocaleId = @LocaleId
+";
+
+        private const string SpaceTypesSelect = @"SELECT DISTINCT st.SpaceTypeId AS Id, l.Value AS Name FROM DealSpaceType st
+LEFT JOIN SpaceTypeLocale l ON l.SpaceTypeId = st.SpaceTypeId AND l.LocaleId = @LocaleId WHERE st.DealId ";
+
+        private const string MarketsSelect = "SELECT * FROM Market WHERE Id IN (SELECT MarketId FROM DealMarket WHERE DealId ";
+
+        // Result sets in the order GetAsync reads them: deal, master contract, dead-stage
+        // information, representatives, space types, markets, attachments.
+        public const string DealGetFull = FullDealSelect + @"WHERE d.Id = @Id AND " + BrokerFilter + @";
+SELECT mc.* FROM MasterContract mc JOIN Deal d ON d.MasterContractId = mc.Id WHERE d.Id = @Id;
+" + DeadInformationSelect + @"WHERE i.DealId = @Id;
+SELECT r.* FROM Representative r JOIN DealRepresentative dr ON dr.RepresentativeId = r.Id WHERE dr.DealId = @Id ORDER BY r.Name, r.Id;
+" + SpaceTypesSelect + @"= @Id ORDER BY Id;
+" + MarketsSelect + @"= @Id) ORDER BY Name;
+SELECT * FROM DealAttachment WHERE DealId = @Id ORDER BY UploadDate, Id";
+
+        private const string ClientDeals = "IN (SELECT Id FROM Deal WHERE ClientId = @ClientId)";
+
+        // Result sets in the order GetByClientIdAsync reads them, each over all deals of the client.
+        public const string DealGetFullByClientId = FullDealSelect + @"WHERE d.ClientId = @ClientId ORDER BY d.Id;
+SELECT * FROM MasterContract WHERE Id IN (SELECT MasterContractId FROM Deal WHERE ClientId = @ClientId);
+" + DeadInformationSelect + @"WHERE d.ClientId = @ClientId;
+SELECT * FROM DealRepresentative WHERE DealId " + ClientDeals + @";
+SELECT * FROM Representative WHERE Id IN (SELECT RepresentativeId FROM DealRepresentative WHERE DealId " + ClientDeals + @") ORDER BY Name, Id;
+SELECT * FROM DealSpaceType WHERE DealId " + ClientDeals + @";
+" + SpaceTypesSelect + ClientDeals + @" ORDER BY Id;
+SELECT * FROM DealMarket WHERE DealId " + ClientDeals + @";
+" + MarketsSelect + ClientDeals + @") ORDER BY Name;
+SELECT * FROM DealAttachment WHERE DealId " + ClientDeals + " ORDER BY UploadDate, Id";
+
+        public const string GetDeadDealInformation = DeadInformationSelect + "WHERE i.Id = @id";
+
+        #endregion
+
         public const string DealTopsByStageCreateTempTable = "";
         public const string DealTopsByStageFillTempTable = "";
         public const string DealTopsByStageSelectContactsFromTempTable = "";
         public const string DealTopsByStageSelectFromTempTable = "";
         public const string GetActivitiesStats = "";
-        public const string GetAssetObjectItemsWithinDeals = "";
-        public const string GetDeadDealInformation = "";
-        public const string GetDealIdsByAssetId = "";
-        public const string GetDealIdsBySpaceId = "";
-        public const string GetDealLeadUsers = "";
         public const string GetDealStagesStats = "";
-        public const string GetDealsInViewingStage = "";
         public const string GetFullMarketsWithinDeals = "";
         public const string GetFullRepresentativesWithinDeals = "";
         public const string GetRecentDeals = "";
         public const string GetSpaceTypesLocalizedWithinDeals = "";
-        public const string GetSpaceTypesWithinDeals = "";
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Melvanex.Domain.Aggregates.DealAgg
 {
     /// <summary>
@@ -5,5 +7,11 @@ namespace Melvanex.Domain.Aggregates.DealAgg
     /// </summary>
     public class DealCommentSearchItem
     {
+        public int Id { get; set; }
+        public int DealId { get; set; }
+        public string Body { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int UserId { get; set; }
+        public string UserDisplayName { get; set; }
     }
 }

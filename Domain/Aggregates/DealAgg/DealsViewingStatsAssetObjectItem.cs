@@ -5,5 +5,10 @@ namespace Melvanex.Domain.Aggregates.DealAgg
     /// </summary>
     public class DealsViewingStatsAssetObjectItem
     {
+        public int DealId { get; set; }
+        public int AssetId { get; set; }
+        public string AssetName { get; set; }
+        public int AssetObjectId { get; set; }
+        public string AssetObjectName { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Melvanex.Domain.Aggregates.JournalAgg
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace Melvanex.Domain.Aggregates.JournalAgg
     /// </summary>
     public class ChangeSearchItem
     {
+        public int Id { get; set; }
+        public DateTime Timestamp { get; set; }
+        public int? UserId { get; set; }
+        public string UserDisplayName { get; set; }
     }
 }

@@ -103,8 +103,11 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
 
                                 option = options[option.Id];
 
-                                // Unlike DealOptionRepository, there is no null check here, so a
-                                // row without an object would throw.
+                                // An option without objects still comes with an empty Objects
+                                // list, as in DealOptionRepository.
+                                if (obj == null)
+                                    return option;
+
                                 if (!optionObjects.ContainsKey(obj.Id))
                                 {
                                     obj.Spaces = new List<DealOptionSpace>();

@@ -76,6 +76,10 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                             // the option already attached to the deal, not on a fresh duplicate.
                             option = options[option.Id];
 
+                            // An option without objects keeps an empty Objects list.
+                            if (obj == null)
+                                return option;
+
                             // Object ids are tracked across all options, so an object id seen
                             // under one option is not added again under another.
                             if (!optionObjects.ContainsKey(obj.Id))
@@ -127,8 +131,6 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                         var spaceTypes = await multi.ReadAsync<SpaceType>(true);
                         var dealMarkets = await multi.ReadAsync<DealMarket>(true);
                         var markets = await multi.ReadAsync<Market>(true);
-                        // Attachments are read to advance past the set but are not assigned to any
-                        // deal here.
                         var attachments = await multi.ReadAsync<DealAttachment>(true);
 
                         foreach (var deal in deals)
@@ -148,6 +150,7 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                             deal.SpaceTypes = spaceTypes.Where(r => spaceTypeIds.Contains(r.Id));
                             var marketIds = dealMarkets.Where(r => r.DealId == deal.Id).Select(r => r.MarketId);
                             deal.Markets = markets.Where(r => marketIds.Contains(r.Id));
+                            deal.Attachments = attachments.Where(a => a.DealId == deal.Id);
                         }
 
                         Dictionary<int, DealOption> options = new Dictionary<int, DealOption>();
@@ -170,6 +173,9 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                                 deal.Options.Add(option);
                             }
                             option = options[option.Id];
+
+                            if (obj == null)
+                                return option;
 
                             if (!optionObjects.ContainsKey(obj.Id))
                             {
