@@ -9,10 +9,10 @@ namespace Melvanex.DataAccess.Queries
         #region Filters
 
         // The size of a deal: its one area, else the top of its range.
-        private const string Area = "COALESCE(d.RentableAreaDiscrete, d.RentableAreaMax, d.RentableAreaMin)";
+        internal const string Area = "COALESCE(d.RentableAreaDiscrete, d.RentableAreaMax, d.RentableAreaMin)";
 
         // The towers of the deal's options with their assets, for the asset and city filters.
-        private const string OptionAssets = @"SELECT 1 FROM DealOption o JOIN DealOptionObject oo ON oo.DealOptionId = o.Id
+        internal const string OptionAssets = @"SELECT 1 FROM DealOption o JOIN DealOptionObject oo ON oo.DealOptionId = o.Id
     JOIN AssetObject ao ON ao.Id = oo.AssetObjectId JOIN Asset a ON a.Id = ao.AssetId WHERE o.DealId = d.Id";
 
         private const string BrokerFilter = "(@BrokerId IS NULL OR d.BrokerId = @BrokerId)";
@@ -175,15 +175,75 @@ SELECT * FROM DealAttachment WHERE DealId " + ClientDeals + " ORDER BY UploadDat
 
         #endregion
 
-        public const string DealTopsByStageCreateTempTable = "";
-        public const string DealTopsByStageFillTempTable = "";
-        public const string DealTopsByStageSelectContactsFromTempTable = "";
-        public const string DealTopsByStageSelectFromTempTable = "";
-        public const string GetActivitiesStats = "";
-        public const string GetDealStagesStats = "";
-        public const string GetFullMarketsWithinDeals = "";
-        public const string GetFullRepresentativesWithinDeals = "";
-        public const string GetRecentDeals = "";
-        public const string GetSpaceTypesLocalizedWithinDeals = "";
+        #region Statistics
+
+        // The area of the live deals in each of the five stages, zero where a stage has none.
+        public const string GetDealStagesStats = @"SELECT s.Id, COALESCE(SUM(" + Area + @"), 0) AS Area
+FROM generate_series(1, 5) AS s(Id)
+LEFT JOIN Deal d ON d.DealStageId = s.Id AND d.DateDead IS NULL AND " + BrokerFilter + @"
+    AND (@HasAssetIds = 0 OR EXISTS (" + OptionAssets + @" AND a.Id = ANY(@AssetIds)))
+    AND (@HasCities = 0 OR EXISTS (" + OptionAssets + @" AND a.City = ANY(@CityNames)))
+    AND (@HasMarketIds = 0 OR EXISTS (SELECT 1 FROM DealMarket dm WHERE dm.DealId = d.Id AND dm.MarketId = ANY(@MarketIds)))
+GROUP BY s.Id ORDER BY s.Id";
+
+        // The five largest live deals of each given stage, largest first.
+        public const string DealTopsByStageCreateTempTable =
+            "CREATE TEMP TABLE DealTops (DealId integer NOT NULL, RowNumber bigint NOT NULL) ON COMMIT DROP";
+
+        public const string DealTopsByStageFillTempTable = @"INSERT INTO DealTops (DealId, RowNumber)
+SELECT Id, ROW_NUMBER() OVER (ORDER BY DealStageId, StageRank)
+FROM (
+    SELECT d.Id, d.DealStageId, ROW_NUMBER() OVER (PARTITION BY d.DealStageId ORDER BY " + Area + @" DESC NULLS LAST, d.Id) AS StageRank
+    FROM Deal d WHERE d.DateDead IS NULL AND d.DealStageId = ANY(@Stages) AND " + BrokerFilter + @"
+) ranked
+WHERE StageRank <= 5";
+
+        public const string DealTopsByStageSelectFromTempTable = "SELECT d.* FROM DealTops t JOIN Deal d ON d.Id = t.DealId ORDER BY t.RowNumber";
+
+        public const string DealTopsByStageSelectContactsFromTempTable = @"SELECT dr.Id, dr.DealId, dr.RepresentativeId, r.*
+FROM DealRepresentative dr JOIN DealTops t ON t.DealId = dr.DealId JOIN Representative r ON r.Id = dr.RepresentativeId
+ORDER BY t.RowNumber, r.Name, r.Id";
+
+        // The ten latest change sets of deals, one row per modification, split at ModificationId.
+        public const string GetRecentDeals = @"SELECT r.CorrelationId, r.DealId, d.ClientId, c.Name AS ClientName, d.DealStageId,
+    r.Timestamp, r.UserId, u.DisplayName AS UserDisplayName,
+    j.Id AS ModificationId, j.ChangeType, j.PropertyName, j.OldValue, j.NewValue
+FROM (
+    SELECT j.CorrelationId, MIN(j.EntityId) AS DealId, MAX(j.Timestamp) AS Timestamp, MIN(j.UserId) AS UserId
+    FROM Journal j JOIN Deal d ON d.Id = j.EntityId
+    WHERE j.EntityType = 5 AND " + BrokerFilter + @"
+    GROUP BY j.CorrelationId ORDER BY MAX(j.Timestamp) DESC LIMIT 10
+) r
+JOIN Deal d ON d.Id = r.DealId JOIN Client c ON c.Id = d.ClientId
+LEFT JOIN ""user"" u ON u.Id = r.UserId
+LEFT JOIN Journal j ON j.CorrelationId = r.CorrelationId AND j.EntityType = 5 AND j.EntityId = r.DealId
+ORDER BY r.Timestamp DESC, r.CorrelationId, j.Id";
+
+        // Per date, how many deals were last set to inquiry, viewing, negotiating and under offer.
+        public const string GetActivitiesStats = @"SELECT e.Date,
+    COUNT(*) FILTER (WHERE e.Stage = 1)::int AS Inquiries,
+    COUNT(*) FILTER (WHERE e.Stage = 2)::int AS Viewing,
+    COUNT(*) FILTER (WHERE e.Stage = 3)::int AS Negotiating,
+    COUNT(*) FILTER (WHERE e.Stage = 4)::int AS UnderOffer
+FROM Deal d CROSS JOIN LATERAL (VALUES (1, d.LastSetInquiryStageAt::date), (2, d.LastSetViewingStageAt::date),
+    (3, d.LastSetNegotiatingStageAt::date), (4, d.LastSetUnderOfferStageAt::date)) AS e(Stage, Date)
+WHERE e.Date IS NOT NULL AND " + BrokerFilter + @"
+GROUP BY e.Date ORDER BY e.Date";
+
+        #endregion
+
+        #region Export parts
+
+        public const string GetFullMarketsWithinDeals = @"SELECT dm.Id, dm.DealId, m.Id, m.Name
+FROM DealMarket dm JOIN Market m ON m.Id = dm.MarketId WHERE dm.DealId = ANY(@dealIds) ORDER BY dm.DealId, m.Name";
+
+        public const string GetFullRepresentativesWithinDeals = @"SELECT dr.DealId, r.*
+FROM DealRepresentative dr JOIN Representative r ON r.Id = dr.RepresentativeId WHERE dr.DealId = ANY(@dealIds) ORDER BY dr.DealId, r.Name, r.Id";
+
+        public const string GetSpaceTypesLocalizedWithinDeals = @"SELECT st.DealId, st.SpaceTypeId, l.Value AS Name
+FROM DealSpaceType st LEFT JOIN SpaceTypeLocale l ON l.SpaceTypeId = st.SpaceTypeId AND l.LocaleId = @localeId
+WHERE st.DealId = ANY(@dealIds) ORDER BY st.DealId, l.Value";
+
+        #endregion
     }
 }

@@ -6,6 +6,32 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class ExportDataQueries
     {
-        public const string GetDeals = "";
+        // Every matching live or dead deal with its names in the locale. Sort fields: ClientName,
+        // LeadUser, DateCreated, StartDate, DateDead, Area, Stage; direction 0 ascending,
+        // 1 descending; ties and other fields by id.
+        public const string GetDeals = @"SELECT d.Id, c.Name AS ClientName, il.Value AS IndustryName, sl.Value AS DealStageName,
+    tl.Value AS DealTypeName, u.DisplayName AS LeadUserDisplayName, d.RentableAreaMin, d.RentableAreaMax,
+    d.RentableAreaDiscrete, d.StartDate, d.DateCreated, d.DateDead
+FROM Deal d JOIN Client c ON c.Id = d.ClientId
+LEFT JOIN ""user"" u ON u.Id = d.LeadUserId
+LEFT JOIN IndustryLocale il ON il.IndustryId = c.IndustryId AND il.LocaleId = @localeId
+LEFT JOIN DealStageLocale sl ON sl.DealStageId = d.DealStageId AND sl.LocaleId = @localeId
+LEFT JOIN DealTypeLocale tl ON tl.DealTypeId = d.DealTypeId AND tl.LocaleId = @localeId
+WHERE (@BrokerId IS NULL OR d.BrokerId = @BrokerId) AND (d.DateDead IS NOT NULL) = @isDead
+    AND (@useStageFilter = 0 OR d.DealStageId = ANY(@stages))
+    AND (@useSpaceTypeFilter = 0 OR EXISTS (SELECT 1 FROM DealSpaceType dst WHERE dst.DealId = d.Id AND dst.SpaceTypeId = ANY(@spaceTypes)))
+    AND (@useIndustryFilter = 0 OR c.IndustryId = ANY(@industries))
+    AND (@areaFrom IS NULL OR " + DealQueries.Area + " >= @areaFrom) AND (@areaTo IS NULL OR " + DealQueries.Area + @" <= @areaTo)
+    AND (@useAssetFilter = 0 OR EXISTS (" + DealQueries.OptionAssets + @" AND a.Id = ANY(@assetIds)))
+    AND (@useCityFilter = 0 OR EXISTS (" + DealQueries.OptionAssets + @" AND a.City = ANY(@cities)))
+    AND (@useMarketFilter = 0 OR EXISTS (SELECT 1 FROM DealMarket dm WHERE dm.DealId = d.Id AND dm.MarketId = ANY(@marketIds)))
+ORDER BY
+    CASE WHEN @sortDirection = 0 THEN CASE @sortField WHEN 'ClientName' THEN c.Name WHEN 'LeadUser' THEN u.DisplayName END END,
+    CASE WHEN @sortDirection = 1 THEN CASE @sortField WHEN 'ClientName' THEN c.Name WHEN 'LeadUser' THEN u.DisplayName END END DESC,
+    CASE WHEN @sortDirection = 0 THEN CASE @sortField WHEN 'DateCreated' THEN d.DateCreated WHEN 'StartDate' THEN d.StartDate WHEN 'DateDead' THEN d.DateDead END END,
+    CASE WHEN @sortDirection = 1 THEN CASE @sortField WHEN 'DateCreated' THEN d.DateCreated WHEN 'StartDate' THEN d.StartDate WHEN 'DateDead' THEN d.DateDead END END DESC,
+    CASE WHEN @sortDirection = 0 THEN CASE @sortField WHEN 'Area' THEN " + DealQueries.Area + @" WHEN 'Stage' THEN d.DealStageId END END,
+    CASE WHEN @sortDirection = 1 THEN CASE @sortField WHEN 'Area' THEN " + DealQueries.Area + @" WHEN 'Stage' THEN d.DealStageId END END DESC,
+    d.Id";
     }
 }

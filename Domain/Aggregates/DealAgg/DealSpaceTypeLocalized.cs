@@ -6,5 +6,7 @@ namespace Melvanex.Domain.Aggregates.DealAgg
     public class DealSpaceTypeLocalized
     {
         public int DealId { get; set; }
+        public int SpaceTypeId { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -11,5 +11,12 @@ namespace Melvanex.Domain.Aggregates.DealAgg
     {
         public Guid CorrelationId { get; set; }
         public IList<Modification> Modifications { get; set; } = new List<Modification>();
+        public int DealId { get; set; }
+        public int ClientId { get; set; }
+        public string ClientName { get; set; }
+        public int DealStageId { get; set; }
+        public DateTime Timestamp { get; set; }
+        public int? UserId { get; set; }
+        public string UserDisplayName { get; set; }
     }
 }

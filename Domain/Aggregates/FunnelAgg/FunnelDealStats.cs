@@ -5,5 +5,10 @@ namespace Melvanex.Domain.Aggregates.FunnelAgg
     /// </summary>
     public class FunnelDealStats
     {
+        public int Inquiry { get; set; }
+        public int Viewing { get; set; }
+        public int Negotiating { get; set; }
+        public int UnderOffer { get; set; }
+        public int Executed { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Melvanex.Domain.Aggregates.StatisticsAgg
     /// </summary>
     public class ExecutedDealsGlobalStats
     {
+        public int DealsCount { get; set; }
+        public decimal TotalArea { get; set; }
     }
 }

@@ -83,7 +83,7 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                     {
                         BrokerId = brokerId,
                         LocaleId = localeId,
-                        Stages = dealStages
+                        Stages = dealStages.Cast<int>().ToArray()
                 });
 
                 List<Deal> result = (await ctx.QueryAsync<Deal>(DealQueries.DealTopsByStageSelectFromTempTable))

@@ -60,9 +60,9 @@ namespace Melvanex.DataAccess.Repositories.ExportDataAgg
                     marketIds,
                 });
 
-                // Deferred sequence over deals; the three child queries below read the same ids
-                // within one context and unit of work.
-                var dealIds = deals.Select(t => t.Id);
+                // The ids as an array, which the three child queries below read within one
+                // context and unit of work.
+                var dealIds = deals.Select(t => t.Id).ToArray();
                 // Market rows are split at the Id column of the second type and grouped by deal,
                 // so each deal key maps to all its markets.
                 var markets = (await ctx.QueryAsync<DealFullMarket, Market, DealFullMarket>(

@@ -7,8 +7,9 @@ namespace Melvanex.DataAccess.Tests.Repositories
     /// Rows of a broker of its own, kept: a client (industry 7), a lead user, a tower and space in a
     /// city of its own, and three deals. The live viewing deal (150 m2) has an option with the tower
     /// and space, one without towers, a representative, a market, a space type, an attachment, two
-    /// comments and a change; a live under-offer deal 200-300 m2; a dead inquiry deal with a comment
-    /// and dead-stage information named in locales 1 and 2. Type and other ids are the broker's.
+    /// comments and a change; a live under-offer deal 200-300 m2; both set to inquiry two days ago
+    /// and to their stage now; a dead inquiry deal with a comment and dead-stage information named
+    /// in locales 1 and 2. Type and other ids are the broker's.
     /// </summary>
     internal class DealScene
     {
@@ -64,7 +65,9 @@ namespace Melvanex.DataAccess.Tests.Repositories
                     INSERT INTO DealAttachment (DealId, AttachmentTypeId, FileName, Url, UploadDate) VALUES (@LiveDealId, 1, 'a.pdf', 'http://files/a.pdf', now());
                     INSERT INTO DealComment (Body, CreatedAt, UserId, DealId) VALUES ('Older', now() - interval '1 day', @UserId, @LiveDealId);
                     INSERT INTO DealComment (Body, CreatedAt, UserId, DealId) VALUES ('Gone', now(), @UserId, @DeadDealId);
-                    INSERT INTO Journal (Timestamp, UserId, ChangeType, EntityId, EntityType, CorrelationId) VALUES (now(), @UserId, 2, @LiveDealId, 5, gen_random_uuid());
+                    INSERT INTO Journal (Timestamp, UserId, ChangeType, EntityId, EntityType, CorrelationId, PropertyName) VALUES (now(), @UserId, 2, @LiveDealId, 5, gen_random_uuid(), 'DealStageId');
+                    UPDATE Deal SET LastSetInquiryStageAt = now() - interval '2 days', LastSetViewingStageAt = now() WHERE Id = @LiveDealId;
+                    UPDATE Deal SET LastSetInquiryStageAt = now() - interval '2 days', LastSetUnderOfferStageAt = now() WHERE Id = @LargeDealId;
                     INSERT INTO DealDeadStageOutcomeLocale (DealDeadStageOutcomeId, LocaleId, Value) VALUES (@BrokerId, 1, 'Ztraceno'), (@BrokerId, 2, 'Lost');
                     INSERT INTO DealDeadStageReasonLocale (DealDeadStageReasonId, LocaleId, Value) VALUES (@BrokerId, 1, 'Cena'), (@BrokerId, 2, 'Price')", this);
                 DeadInformationId = Insert("INSERT INTO DealDeadStageInformation (DealId, DealDeadStageOutcomeId, DealDeadStageReasonId, Notes) VALUES (@DeadDealId, @BrokerId, @BrokerId, 'Too dear')");
