@@ -12,7 +12,8 @@ CREATE TABLE Asset (
     Street text,
     StreetAddress text,
     City text,
-    PostCode text
+    PostCode text,
+    State integer NOT NULL DEFAULT 0
 );
 
 CREATE TABLE AssetLandlord (
@@ -393,3 +394,22 @@ CREATE TABLE UserInvitationHistory (
     InvitationId integer NOT NULL,
     TimeStamp timestamp NOT NULL
 );
+
+-- Assets, towers, floors and stacking plan: the leases that let a space now (their master contract
+-- has started and not ended), and each asset's total area and the area of its spaces that no such
+-- lease lets.
+CREATE VIEW CurrentLease AS
+SELECT c.SpaceId, s.AssetId, mc.ClientId, c.SpaceMonthlyRentCostPerMeter
+FROM Contract c
+JOIN MasterContract mc ON mc.Id = c.MasterContractId
+JOIN Space s ON s.Id = c.SpaceId
+WHERE mc.StartsAt <= now() AND (mc.EndsAt IS NULL OR mc.EndsAt >= now());
+
+CREATE VIEW AssetArea AS
+SELECT a.Id AS AssetId,
+       COALESCE(SUM(s.RentableArea), 0) AS TotalArea,
+       COALESCE(SUM(s.RentableArea) FILTER (WHERE NOT EXISTS
+           (SELECT 1 FROM CurrentLease l WHERE l.SpaceId = s.Id)), 0) AS AvailableArea
+FROM Asset a
+LEFT JOIN Space s ON s.AssetId = a.Id
+GROUP BY a.Id;

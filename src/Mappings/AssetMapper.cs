@@ -22,6 +22,7 @@ namespace Melvanex.DataAccess.Mappings
             Map(f => f.StreetAddress).Column("StreetAddress");
             Map(f => f.City).Column("City");
             Map(f => f.PostCode).Column("PostCode");
+            Map(f => f.State).Column("State");
 
             // Landlords live in AssetLandlord; the repository attaches them after a read.
             Map(f => f.Landlords).Ignore();

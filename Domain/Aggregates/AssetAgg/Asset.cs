@@ -18,5 +18,6 @@ namespace Melvanex.Domain.Aggregates.AssetAgg
         public string City { get; set; }
         public string PostCode { get; set; }
         public IEnumerable<AssetLandlord> Landlords { get; set; }
+        public int State { get; set; }
     }
 }

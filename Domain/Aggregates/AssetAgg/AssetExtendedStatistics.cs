@@ -5,5 +5,9 @@ namespace Melvanex.Domain.Aggregates.AssetAgg
     /// </summary>
     public class AssetExtendedStatistics
     {
+        public decimal TotalArea { get; set; }
+        public decimal AvailableArea { get; set; }
+        public int TenantsCount { get; set; }
+        public decimal? AverageRent { get; set; }
     }
 }

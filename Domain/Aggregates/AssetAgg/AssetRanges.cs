@@ -5,5 +5,9 @@ namespace Melvanex.Domain.Aggregates.AssetAgg
     /// </summary>
     public class AssetRanges
     {
+        public decimal? MinArea { get; set; }
+        public decimal? MaxArea { get; set; }
+        public decimal? MinRent { get; set; }
+        public decimal? MaxRent { get; set; }
     }
 }

@@ -5,5 +5,10 @@ namespace Melvanex.Domain.Aggregates.AssetAgg
     /// </summary>
     public class AssetStatistics
     {
+        public int TowersCount { get; set; }
+        public int FloorsCount { get; set; }
+        public int SpacesCount { get; set; }
+        public decimal TotalArea { get; set; }
+        public decimal AvailableArea { get; set; }
     }
 }

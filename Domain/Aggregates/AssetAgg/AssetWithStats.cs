@@ -5,5 +5,7 @@ namespace Melvanex.Domain.Aggregates.AssetAgg
     /// </summary>
     public class AssetWithStats : Asset
     {
+        public decimal TotalArea { get; set; }
+        public decimal AvailableArea { get; set; }
     }
 }

@@ -12,5 +12,8 @@ namespace Melvanex.Domain.Aggregates.AssetObjectAgg
         public int AssetObjectId { get; set; }
         public Location Location { get; set; }
         public IList<SpaceDeal> Units { get; set; } = new List<SpaceDeal>();
+        public int AssetId { get; set; }
+        public string Name { get; set; }
+        public string AssetName { get; set; }
     }
 }

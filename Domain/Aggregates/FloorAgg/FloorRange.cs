@@ -5,5 +5,7 @@ namespace Melvanex.Domain.Aggregates.FloorAgg
     /// </summary>
     public class FloorRange
     {
+        public int MinFloor { get; set; }
+        public int MaxFloor { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Melvanex.Domain.Aggregates.GlobalStatsAgg
     /// </summary>
     public class GlobalStats
     {
+        public int AssetsCount { get; set; }
+        public decimal TotalArea { get; set; }
+        public decimal AvailableArea { get; set; }
     }
 }

@@ -5,5 +5,11 @@ namespace Melvanex.Domain.Aggregates.SpaceAgg
     /// </summary>
     public class SpaceDeal
     {
+        public int Id { get; set; }
+        public int FloorId { get; set; }
+        public int? SpaceTypeId { get; set; }
+        public string Name { get; set; }
+        public decimal RentableArea { get; set; }
+        public bool IsAvailable { get; set; }
     }
 }

@@ -9,5 +9,7 @@ namespace Melvanex.Domain.Aggregates.StackingPlanAgg
     {
         public int FloorId { get; set; }
         public IList<StackingPlanSpace> Spaces { get; set; } = new List<StackingPlanSpace>();
+        public int Number { get; set; }
+        public string Name { get; set; }
     }
 }

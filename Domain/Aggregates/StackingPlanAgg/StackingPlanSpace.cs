@@ -5,5 +5,10 @@ namespace Melvanex.Domain.Aggregates.StackingPlanAgg
     /// </summary>
     public class StackingPlanSpace
     {
+        public int SpaceId { get; set; }
+        public string Name { get; set; }
+        public int? SpaceTypeId { get; set; }
+        public decimal RentableArea { get; set; }
+        public string ClientName { get; set; }
     }
 }
