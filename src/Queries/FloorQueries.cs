@@ -6,6 +6,11 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class FloorQueries
     {
-        public const string FloorsGetRangeByAssetId = "";
+        // A null asset or broker leaves that filter off; no matching floor gives no row.
+        public const string FloorsGetRangeByAssetId = @"
+SELECT MIN(Number) AS MinFloor, MAX(Number) AS MaxFloor
+FROM Floor
+WHERE (@assetId IS NULL OR AssetId = @assetId) AND (@brokerId IS NULL OR BrokerId = @brokerId)
+HAVING COUNT(*) > 0";
     }
 }

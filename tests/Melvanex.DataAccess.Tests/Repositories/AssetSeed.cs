@@ -19,8 +19,8 @@ e AS (INSERT INTO Asset (BrokerId, MarketId, Name, City, State)
       SELECT b.Id, m.Id, m.Name, m.Name, 1 FROM b, m WHERE m.Name <> @Name RETURNING Id, MarketId),
 l AS (INSERT INTO Landlord (BrokerId, Name) SELECT b.Id, @Name || n FROM b, unnest('{-2,-1}'::text[]) n RETURNING Id),
 al AS (INSERT INTO AssetLandlord (AssetId, LandlordId) SELECT a.Id, l.Id FROM a, l),
-t AS (INSERT INTO AssetObject (AssetId, Name, BrokerId, City, IsDisplayOnStackingPlan)
-      SELECT a.Id, 'Tower', b.Id, @Name, v FROM a, b, unnest('{t,f}'::bool[]) v RETURNING Id, IsDisplayOnStackingPlan AS v),
+t AS (INSERT INTO AssetObject (AssetId, Name, BrokerId, CountryId, City, IsDisplayOnStackingPlan)
+      SELECT a.Id, 'Tower', b.Id, 1, @Name, v FROM a, b, unnest('{t,f}'::bool[]) v RETURNING Id, IsDisplayOnStackingPlan AS v),
 f AS (INSERT INTO Floor (BrokerId, AssetId, AssetObjectId, Number)
       SELECT b.Id, a.Id, t.Id, n FROM b, a, t, generate_series(1, 2) n WHERE v RETURNING Id, Number),
 s AS (INSERT INTO Space (BrokerId, AssetId, AssetObjectId, FloorId, SpaceTypeId, NumericNumber, RentableArea)
