@@ -6,6 +6,7 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class AttachmentTypeQueries
     {
-        public const string GetAllWithLocalization = "";
+        public const string GetAllWithLocalization = @"
+SELECT Id, LocaleId, AttachmentTypeId, Value FROM AttachmentTypeLocale ORDER BY AttachmentTypeId, LocaleId, Id";
     }
 }

@@ -6,8 +6,22 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class MarketQueries
     {
-        public const string CheckIspossibleToDelete = "";
-        public const string GetAssetMarkets = "";
-        public const string MarketSearch = "";
+        // False while an asset or a deal uses the market.
+        public const string CheckIspossibleToDelete = @"
+SELECT NOT EXISTS (SELECT 1 FROM Asset WHERE MarketId = @MarketId)
+   AND NOT EXISTS (SELECT 1 FROM DealMarket WHERE MarketId = @MarketId)";
+
+        // The markets of assets; a null broker means every broker's assets.
+        public const string GetAssetMarkets = @"
+SELECT m.Id, m.Name FROM Market m
+WHERE EXISTS (SELECT 1 FROM Asset a WHERE a.MarketId = m.Id AND (@brokerId IS NULL OR a.BrokerId = @brokerId))
+ORDER BY m.Name, m.Id";
+
+        // Markets whose name contains the text, by name; a null maxResults (LIMIT NULL) takes all.
+        public const string MarketSearch = @"
+SELECT Id, Name FROM Market
+WHERE @searchString IS NULL OR Name ILIKE '%' || @searchString || '%'
+ORDER BY Name, Id
+LIMIT @maxResults";
     }
 }
