@@ -346,7 +346,8 @@ CREATE TABLE Space (
     Name text,
     NumericNumber integer,
     TextNumber text,
-    RentableArea numeric(18,2) NOT NULL
+    RentableArea numeric(18,2) NOT NULL,
+    AskingPrice numeric(18,2)
 );
 
 CREATE TABLE SpaceAvailabilityStats (

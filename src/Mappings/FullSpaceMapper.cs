@@ -24,12 +24,14 @@ namespace Melvanex.DataAccess.Mappings
             Map(f => f.NumericNumber).Column("NumericNumber");
             Map(f => f.TextNumber).Column("TextNumber");
             Map(f => f.RentableArea).Column("RentableArea");
+            Map(f => f.AskingPrice).Column("AskingPrice");
 
             Map(f => f.Floor).Ignore();
             Map(f => f.AssetObject).Ignore();
             Map(f => f.Asset).Ignore();
             Map(f => f.Contract).Ignore();
             Map(f => f.Contracts).Ignore();
+            Map(f => f.SpaceTypeName).Ignore();
         }
     }
 }

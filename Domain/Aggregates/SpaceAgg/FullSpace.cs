@@ -16,5 +16,6 @@ namespace Melvanex.Domain.Aggregates.SpaceAgg
         public Asset Asset { get; set; }
         public Contract Contract { get; set; }
         public IEnumerable<Contract> Contracts { get; set; }
+        public string SpaceTypeName { get; set; }
     }
 }

@@ -14,5 +14,6 @@ namespace Melvanex.Domain.Aggregates.SpaceAgg
         public int? NumericNumber { get; set; }
         public string TextNumber { get; set; }
         public decimal RentableArea { get; set; }
+        public decimal? AskingPrice { get; set; }
     }
 }
