@@ -394,3 +394,65 @@ CREATE TABLE UserInvitationHistory (
     InvitationId integer NOT NULL,
     TimeStamp timestamp NOT NULL
 );
+
+-- Spaces and availability statistics: the day's figures of an asset, kept in SpaceAvailabilityStats
+-- one row a day. A lease covers the days from its master contract's start to its end (or on without
+-- an end).
+
+-- Adds the differences to the asset's row of the day; a missing row starts from the asset's latest
+-- earlier figures, or from zero.
+CREATE PROCEDURE addAvailabilityStats(statsDate timestamp, totalDif numeric, availableDif numeric,
+    statsAssetId integer, statsBrokerId integer)
+LANGUAGE sql AS $$
+    UPDATE SpaceAvailabilityStats
+    SET TotalSpacesArea = TotalSpacesArea + totalDif, TotalAvailableArea = TotalAvailableArea + availableDif
+    WHERE AssetId = statsAssetId AND Date = statsDate::date;
+
+    INSERT INTO SpaceAvailabilityStats (Date, TotalAvailableArea, TotalSpacesArea, BrokerId, AssetId)
+    SELECT statsDate::date, COALESCE(p.TotalAvailableArea, 0) + availableDif,
+        COALESCE(p.TotalSpacesArea, 0) + totalDif, statsBrokerId, statsAssetId
+    FROM (SELECT 1) one
+    LEFT JOIN (SELECT TotalAvailableArea, TotalSpacesArea FROM SpaceAvailabilityStats
+        WHERE AssetId = statsAssetId AND Date < statsDate::date ORDER BY Date DESC LIMIT 1) p ON TRUE
+    WHERE NOT EXISTS (SELECT 1 FROM SpaceAvailabilityStats WHERE AssetId = statsAssetId AND Date = statsDate::date);
+$$;
+
+-- Writes the asset's total area and the area of its spaces that no lease covers on the date (today
+-- when null) as that day's row.
+CREATE PROCEDURE setupAvailabilityForAsset("AssetId" integer, "BrokerId" integer, "Date" timestamp)
+LANGUAGE sql AS $$
+    DELETE FROM SpaceAvailabilityStats WHERE AssetId = "AssetId" AND Date = COALESCE("Date", CURRENT_DATE)::date;
+
+    INSERT INTO SpaceAvailabilityStats (Date, TotalAvailableArea, TotalSpacesArea, BrokerId, AssetId)
+    SELECT COALESCE("Date", CURRENT_DATE)::date,
+        COALESCE(SUM(s.RentableArea) FILTER (WHERE NOT EXISTS (SELECT 1 FROM Contract c
+            JOIN MasterContract mc ON mc.Id = c.MasterContractId
+            WHERE c.SpaceId = s.Id
+                AND COALESCE("Date", CURRENT_DATE)::date BETWEEN mc.StartsAt::date AND COALESCE(mc.EndsAt::date, 'infinity'))), 0),
+        COALESCE(SUM(s.RentableArea), 0), "BrokerId", "AssetId"
+    FROM Space s
+    WHERE s.AssetId = "AssetId";
+$$;
+
+-- Adds the area of the leases that have ended (only those ending today when "forToday") to today's
+-- available area of their asset ("assetId"), or of every asset when it is null.
+CREATE PROCEDURE processExpiredContracts("assetId" integer, "forToday" boolean)
+LANGUAGE plpgsql AS $$
+DECLARE
+    ended record;
+BEGIN
+    FOR ended IN
+        SELECT s.AssetId, a.BrokerId, SUM(c.RentableArea) AS Area
+        FROM Contract c
+        JOIN MasterContract mc ON mc.Id = c.MasterContractId
+        JOIN Space s ON s.Id = c.SpaceId
+        JOIN Asset a ON a.Id = s.AssetId
+        WHERE mc.EndsAt::date <= CURRENT_DATE
+            AND (NOT "forToday" OR mc.EndsAt::date = CURRENT_DATE)
+            AND ("assetId" IS NULL OR s.AssetId = "assetId")
+        GROUP BY s.AssetId, a.BrokerId
+    LOOP
+        CALL addAvailabilityStats(CURRENT_DATE, 0, ended.Area, ended.AssetId, ended.BrokerId);
+    END LOOP;
+END
+$$;
