@@ -6,9 +6,39 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class ClientQueries
     {
-        public const string ClientAssetIdsByClientId = "";
-        public const string ClientGetById = "";
-        public const string ClientGetByIdAndBrokerId = "";
-        public const string ClientSearch = "";
+        // The assets of the spaces that the client's master contracts lease.
+        public const string ClientAssetIdsByClientId = @"
+SELECT DISTINCT s.AssetId
+FROM MasterContract mc
+JOIN Contract ct ON ct.MasterContractId = mc.Id
+JOIN Space s ON s.Id = ct.SpaceId
+WHERE mc.ClientId = @ClientId
+ORDER BY s.AssetId";
+
+        // The client's columns, then its representatives' from their Id on (the split), one row each;
+        // a client without representatives gives one row with null representative columns.
+        public const string ClientGetById = @"
+SELECT c.*, r.*
+FROM Client c
+LEFT JOIN Representative r ON r.ClientId = c.Id
+WHERE c.Id = @Id
+ORDER BY r.Id";
+
+        public const string ClientGetByIdAndBrokerId = @"
+SELECT c.*, r.*
+FROM Client c
+LEFT JOIN Representative r ON r.ClientId = c.Id
+WHERE c.Id = @Id AND c.BrokerId = @BrokerId
+ORDER BY r.Id";
+
+        // Clients whose name holds the text, of one broker or all (null), at most @MaxResults
+        // (LIMIT NULL: no limit).
+        public const string ClientSearch = @"
+SELECT *
+FROM Client
+WHERE Name ILIKE '%' || @SearchString || '%'
+  AND (@BrokerId IS NULL OR BrokerId = @BrokerId)
+ORDER BY Name, Id
+LIMIT @MaxResults";
     }
 }

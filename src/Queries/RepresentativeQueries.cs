@@ -6,6 +6,15 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class RepresentativeQueries
     {
-        public const string RepresentativeSearch = "";
+        // The client's representatives whose name holds the text, of one broker or all (null), at
+        // most @maxResults (LIMIT NULL: no limit).
+        public const string RepresentativeSearch = @"
+SELECT *
+FROM Representative
+WHERE ClientId = @clientId
+  AND Name ILIKE '%' || @searchString || '%'
+  AND (@brokerId IS NULL OR BrokerId = @brokerId)
+ORDER BY Name, Id
+LIMIT @maxResults";
     }
 }
