@@ -5,5 +5,10 @@ namespace Melvanex.Domain.Aggregates.MarketplaceAgg
     /// </summary>
     public class MarketplaceClient
     {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string City { get; set; }
+        public int? IndustryId { get; set; }
+        public string IndustryName { get; set; }
     }
 }
