@@ -26,11 +26,10 @@ namespace Melvanex.DataAccess.Repositories.UserAgg
         }
 
 
-        /// <exception cref="System.NotImplementedException"></exception>
         public Task SetUserRole(User user, string roleName, IDbContext context)
         {
-            // Any call to this throws.
-            throw new System.NotImplementedException();
+            user.RoleId = (int)System.Enum.Parse<Roles>(roleName);
+            return UpdateAsync(user, context);
         }
 
 
