@@ -8,5 +8,8 @@ namespace Melvanex.Domain.Aggregates.JournalAgg
     public class Modification
     {
         public ChangeType ChangeType { get; set; }
+        public string PropertyName { get; set; }
+        public string OldValue { get; set; }
+        public string NewValue { get; set; }
     }
 }

@@ -10,5 +10,9 @@ namespace Melvanex.Domain.Aggregates.JournalAgg
     {
         public Guid CorrelationId { get; set; }
         public IList<Modification> Modifications { get; set; } = new List<Modification>();
+        public DateTime Timestamp { get; set; }
+        public int? UserId { get; set; }
+        public int EntityId { get; set; }
+        public EntityType EntityType { get; set; }
     }
 }
