@@ -6,6 +6,11 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class UserInvitationQueries
     {
-        public const string GetActiveByToken = "";
+        // The unaccepted invitation, then its user's columns from their Id on (the split).
+        public const string GetActiveByToken = @"
+SELECT i.*, u.*
+FROM UserInvitation i
+JOIN ""user"" u ON u.Id = i.UserId
+WHERE i.Token = @token AND i.AcceptedAt IS NULL";
     }
 }
