@@ -5,5 +5,9 @@ namespace Melvanex.Domain.Aggregates.ContractAgg
     /// </summary>
     public class ContractStats
     {
+        public int MasterContractsCount { get; set; }
+        public int TenantsCount { get; set; }
+        public decimal RentableArea { get; set; }
+        public decimal? AverageInPlacePrice { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Melvanex.Domain.Aggregates.GlobalStatsAgg
     /// </summary>
     public class TenantsGlobalStats
     {
+        public int TenantsCount { get; set; }
+        public int MasterContractsCount { get; set; }
+        public decimal RentableArea { get; set; }
     }
 }

@@ -9,5 +9,7 @@ namespace Melvanex.Domain.Aggregates.IndustryStatsAgg
     {
         public int? IndustryId { get; set; }
         public IEnumerable<IndustryStatsTenant> Tenants { get; set; }
+        public string IndustryName { get; set; }
+        public decimal RentableArea { get; set; }
     }
 }

@@ -6,5 +6,8 @@ namespace Melvanex.Domain.Aggregates.IndustryStatsAgg
     public class IndustryStatsTenant
     {
         public int? IndustryId { get; set; }
+        public int ClientId { get; set; }
+        public string ClientName { get; set; }
+        public decimal RentableArea { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Melvanex.Domain.Aggregates.MasterContractAgg
 {
     /// <summary>
@@ -5,5 +7,16 @@ namespace Melvanex.Domain.Aggregates.MasterContractAgg
     /// </summary>
     public class MasterContractSearchResult
     {
+        public int Id { get; set; }
+        public int ClientId { get; set; }
+        public string ClientName { get; set; }
+        public int? IndustryId { get; set; }
+        public string ContractNumber { get; set; }
+        public DateTime StartsAt { get; set; }
+        public DateTime? EndsAt { get; set; }
+        public bool IsArchived { get; set; }
+        public int ContractsCount { get; set; }
+        public decimal RentableArea { get; set; }
+        public decimal? InPlacePrice { get; set; }
     }
 }
