@@ -6,6 +6,12 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class ExecutedDealQueries
     {
-        public const string GetExecutedMasterContractByDealId = "";
+        // Three result sets, in the order the repository reads them: the deal's executed master
+        // contract, its client, its executed contracts.
+        public const string GetExecutedMasterContractByDealId = @"
+SELECT * FROM ExecutedMasterContract WHERE DealId = @DealId;
+SELECT c.* FROM Client c JOIN ExecutedMasterContract e ON e.ClientId = c.Id WHERE e.DealId = @DealId;
+SELECT ec.* FROM ExecutedContract ec JOIN ExecutedMasterContract e ON e.Id = ec.ExecutedMasterContractId
+WHERE e.DealId = @DealId ORDER BY ec.Id";
     }
 }

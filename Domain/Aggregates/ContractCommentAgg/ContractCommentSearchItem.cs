@@ -1,3 +1,5 @@
+using System;
+
 namespace Melvanex.Domain.Aggregates.ContractCommentAgg
 {
     /// <summary>
@@ -5,5 +7,11 @@ namespace Melvanex.Domain.Aggregates.ContractCommentAgg
     /// </summary>
     public class ContractCommentSearchItem
     {
+        public int Id { get; set; }
+        public string Body { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int UserId { get; set; }
+        public string UserName { get; set; }
+        public int MasterContractId { get; set; }
     }
 }
