@@ -5,5 +5,7 @@ namespace Melvanex.Domain.Aggregates.RolloverAgg
     /// </summary>
     public class RolloverItem
     {
+        public int Year { get; set; }
+        public decimal RentableArea { get; set; }
     }
 }

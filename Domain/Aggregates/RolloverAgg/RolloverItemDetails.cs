@@ -1,3 +1,5 @@
+using System;
+
 namespace Melvanex.Domain.Aggregates.RolloverAgg
 {
     /// <summary>
@@ -5,5 +7,12 @@ namespace Melvanex.Domain.Aggregates.RolloverAgg
     /// </summary>
     public class RolloverItemDetails
     {
+        public int Year { get; set; }
+        public int MasterContractId { get; set; }
+        public string ContractNumber { get; set; }
+        public int ClientId { get; set; }
+        public string ClientName { get; set; }
+        public DateTime? EndsAt { get; set; }
+        public decimal RentableArea { get; set; }
     }
 }

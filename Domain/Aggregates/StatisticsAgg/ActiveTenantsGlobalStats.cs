@@ -5,5 +5,8 @@ namespace Melvanex.Domain.Aggregates.StatisticsAgg
     /// </summary>
     public class ActiveTenantsGlobalStats
     {
+        public int TenantsCount { get; set; }
+        public int MasterContractsCount { get; set; }
+        public decimal RentableArea { get; set; }
     }
 }
