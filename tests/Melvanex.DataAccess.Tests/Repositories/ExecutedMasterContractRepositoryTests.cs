@@ -33,7 +33,9 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var found = await repository.GetByDealId(dealId);
 
             Assert.Equal((executed.Id, "Executed client"), (found.Id, found.Client.Name));
-            Assert.Equal(lease.ContractId, Assert.Single(found.Contracts).ContractId);
+            // Other tests' executed contracts may name a low id such as this one's, hence no Single.
+            Assert.Contains(found.Contracts, c => c.ContractId == lease.ContractId);
+            Assert.All(found.Contracts, c => Assert.Equal(executed.Id, c.ExecutedMasterContractId));
             Assert.Null(await repository.GetByDealId(dealId - 1));
         }
     }
