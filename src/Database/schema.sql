@@ -397,14 +397,14 @@ CREATE TABLE UserInvitationHistory (
 );
 
 -- Assets, towers, floors and stacking plan: the leases that let a space now (their master contract
--- has started and not ended), and each asset's total area and the area of its spaces that no such
+-- covers today, its start and end days counted, as SpaceQueries' current contract), and each asset's total area and the area of its spaces that no such
 -- lease lets.
 CREATE VIEW CurrentLease AS
 SELECT c.SpaceId, s.AssetId, mc.ClientId, c.SpaceMonthlyRentCostPerMeter
 FROM Contract c
 JOIN MasterContract mc ON mc.Id = c.MasterContractId
 JOIN Space s ON s.Id = c.SpaceId
-WHERE mc.StartsAt <= now() AND (mc.EndsAt IS NULL OR mc.EndsAt >= now());
+WHERE CURRENT_DATE BETWEEN mc.StartsAt::date AND COALESCE(mc.EndsAt::date, 'infinity');
 
 CREATE VIEW AssetArea AS
 SELECT a.Id AS AssetId,
