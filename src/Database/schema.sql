@@ -439,7 +439,7 @@ $$;
 
 -- Writes the asset's total area and the area of its spaces that no lease covers on the date (today
 -- when null) as that day's row.
-CREATE PROCEDURE setupAvailabilityForAsset("AssetId" integer, "BrokerId" integer, "Date" timestamp)
+CREATE PROCEDURE setupAvailabilityForAsset("AssetId" integer, "BrokerId" integer, "Date" timestamptz)
 LANGUAGE sql AS $$
     DELETE FROM SpaceAvailabilityStats WHERE AssetId = "AssetId" AND Date = COALESCE("Date", CURRENT_DATE)::date;
 
@@ -455,7 +455,8 @@ LANGUAGE sql AS $$
 $$;
 
 -- Adds the area of the leases that have ended (only those ending today when "forToday") to today's
--- available area of their asset ("assetId"), or of every asset when it is null.
+-- available area of their asset ("assetId"), or of every asset when it is null; a space that another
+-- lease lets today stays let.
 CREATE PROCEDURE processExpiredContracts("assetId" integer, "forToday" boolean)
 LANGUAGE plpgsql AS $$
 DECLARE
@@ -470,6 +471,9 @@ BEGIN
         WHERE mc.EndsAt::date <= CURRENT_DATE
             AND (NOT "forToday" OR mc.EndsAt::date = CURRENT_DATE)
             AND ("assetId" IS NULL OR s.AssetId = "assetId")
+            AND NOT EXISTS (SELECT 1 FROM Contract n JOIN MasterContract nm ON nm.Id = n.MasterContractId
+                WHERE n.SpaceId = c.SpaceId AND nm.Id <> mc.Id
+                    AND CURRENT_DATE BETWEEN nm.StartsAt::date AND COALESCE(nm.EndsAt::date, 'infinity'))
         GROUP BY s.AssetId, a.BrokerId
     LOOP
         CALL addAvailabilityStats(CURRENT_DATE, 0, ended.Area, ended.AssetId, ended.BrokerId);

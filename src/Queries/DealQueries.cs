@@ -55,8 +55,8 @@ FROM (
 ) keys
 ORDER BY RowNumber OFFSET @Offset LIMIT @PageSize";
 
-        // Deal, client, lead user, dead-stage information, master contract, last comment and last
-        // change, each split at its Id.
+        // Deal, client, lead user, latest dead-stage information, master contract, last comment and
+        // last change, each split at its Id.
         public const string DealFindByCriteriaFromTemp = @"SELECT d.*, c.*, u.*,
     i.Id, i.DealId, i.DealDeadStageOutcomeId, ol.Value AS DealDeadStageOutcome, i.DealDeadStageReasonId,
     rl.Value AS DealDeadStageReason, i.Notes, d.DateDead AS TimeStamp,
@@ -65,7 +65,7 @@ FROM DealSearchPage p
 JOIN Deal d ON d.Id = p.DealId
 JOIN Client c ON c.Id = d.ClientId
 LEFT JOIN ""user"" u ON u.Id = d.LeadUserId
-LEFT JOIN DealDeadStageInformation i ON i.DealId = d.Id
+LEFT JOIN LATERAL (SELECT * FROM DealDeadStageInformation WHERE DealId = d.Id ORDER BY Id DESC LIMIT 1) i ON true
 LEFT JOIN DealDeadStageOutcomeLocale ol ON ol.DealDeadStageOutcomeId = i.DealDeadStageOutcomeId AND ol.LocaleId = p.LocaleId
 LEFT JOIN DealDeadStageReasonLocale rl ON rl.DealDeadStageReasonId = i.DealDeadStageReasonId AND rl.LocaleId = p.LocaleId
 LEFT JOIN MasterContract mc ON mc.Id = d.MasterContractId
@@ -151,7 +151,7 @@ LEFT JOIN SpaceTypeLocale l ON l.SpaceTypeId = st.SpaceTypeId AND l.LocaleId = @
         // information, representatives, space types, markets, attachments.
         public const string DealGetFull = FullDealSelect + @"WHERE d.Id = @Id AND " + BrokerFilter + @";
 SELECT mc.* FROM MasterContract mc JOIN Deal d ON d.MasterContractId = mc.Id WHERE d.Id = @Id;
-" + DeadInformationSelect + @"WHERE i.DealId = @Id;
+" + DeadInformationSelect + @"WHERE i.DealId = @Id ORDER BY i.Id DESC;
 SELECT r.* FROM Representative r JOIN DealRepresentative dr ON dr.RepresentativeId = r.Id WHERE dr.DealId = @Id ORDER BY r.Name, r.Id;
 " + SpaceTypesSelect + @"= @Id ORDER BY Id;
 " + MarketsSelect + @"= @Id) ORDER BY Name;
@@ -162,7 +162,7 @@ SELECT * FROM DealAttachment WHERE DealId = @Id ORDER BY UploadDate, Id";
         // Result sets in the order GetByClientIdAsync reads them, each over all deals of the client.
         public const string DealGetFullByClientId = FullDealSelect + @"WHERE d.ClientId = @ClientId ORDER BY d.Id;
 SELECT * FROM MasterContract WHERE Id IN (SELECT MasterContractId FROM Deal WHERE ClientId = @ClientId);
-" + DeadInformationSelect + @"WHERE d.ClientId = @ClientId;
+" + DeadInformationSelect + @"WHERE d.ClientId = @ClientId ORDER BY i.Id DESC;
 SELECT * FROM DealRepresentative WHERE DealId " + ClientDeals + @";
 SELECT * FROM Representative WHERE Id IN (SELECT RepresentativeId FROM DealRepresentative WHERE DealId " + ClientDeals + @") ORDER BY Name, Id;
 SELECT * FROM DealSpaceType WHERE DealId " + ClientDeals + @";
@@ -171,7 +171,7 @@ SELECT * FROM DealMarket WHERE DealId " + ClientDeals + @";
 " + MarketsSelect + ClientDeals + @") ORDER BY Name;
 SELECT * FROM DealAttachment WHERE DealId " + ClientDeals + " ORDER BY UploadDate, Id";
 
-        public const string GetDeadDealInformation = DeadInformationSelect + "WHERE i.Id = @id";
+        public const string GetDeadDealInformation = DeadInformationSelect + "WHERE i.Id = @id AND ol.Id IS NOT NULL";
 
         #endregion
 

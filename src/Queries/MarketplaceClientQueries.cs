@@ -38,11 +38,12 @@ WHERE (@brokerId IS NULL OR c.BrokerId = @brokerId)";
   AND (@assetsAny = 0 OR EXISTS (SELECT 1 FROM Lease l WHERE l.ClientId = c.Id AND l.AssetId = ANY(@assets)))
   AND (@marketsAny = 0 OR EXISTS (SELECT 1 FROM Lease l WHERE l.ClientId = c.Id AND l.MarketId = ANY(@markets)))";
 
+        // A lease runs from its start day to its end day, both counted, as the contract search has it.
         private const string Running = @"EXISTS (SELECT 1 FROM Lease l WHERE l.ClientId = c.Id
-    AND l.StartsAt <= LOCALTIMESTAMP AND (l.EndsAt IS NULL OR l.EndsAt > LOCALTIMESTAMP))";
+    AND l.StartsAt::date <= CURRENT_DATE AND (l.EndsAt IS NULL OR l.EndsAt::date >= CURRENT_DATE))";
 
         private const string Ended = @"EXISTS (SELECT 1 FROM Lease l WHERE l.ClientId = c.Id)
-    AND NOT EXISTS (SELECT 1 FROM Lease l WHERE l.ClientId = c.Id AND (l.EndsAt IS NULL OR l.EndsAt > LOCALTIMESTAMP))";
+    AND NOT EXISTS (SELECT 1 FROM Lease l WHERE l.ClientId = c.Id AND (l.EndsAt IS NULL OR l.EndsAt::date >= CURRENT_DATE))";
 
         private const string SortKey = @"CASE @sortField WHEN 'City' THEN c.City WHEN 'IndustryName' THEN il.Value ELSE c.Name END";
 

@@ -15,8 +15,8 @@ namespace Melvanex.DataAccess.Queries
                 AND (NOT @UseMarkets OR a.MarketId = ANY(@Markets))
                 AND (NOT @UseCities OR a.City = ANY(@Cities))
             ORDER BY st.Date, st.AssetId";
-        public const string UpdateStats = "CALL addAvailabilityStats(@Date, @TotalAreaDif, @AvailableAreaDif, @AssetId, @BrokerId)";
-        public const string UpdateTotalAreaStats = "CALL addAvailabilityStats(@Date, @TotalAreaDif, 0, @AssetId, @BrokerId)";
-        public const string UpdateTotalAvailabilityStats = "CALL addAvailabilityStats(@Date, 0, @AreaDif, @AssetId, @BrokerId)";
+        public const string UpdateStats = "CALL addAvailabilityStats(@Date::timestamp, @TotalAreaDif, @AvailableAreaDif, @AssetId, @BrokerId)";
+        public const string UpdateTotalAreaStats = "CALL addAvailabilityStats(@Date::timestamp, @TotalAreaDif, 0, @AssetId, @BrokerId)";
+        public const string UpdateTotalAvailabilityStats = "CALL addAvailabilityStats(@Date::timestamp, 0, @AreaDif, @AssetId, @BrokerId)";
     }
 }

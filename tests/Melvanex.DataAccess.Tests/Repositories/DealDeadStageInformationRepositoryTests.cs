@@ -16,6 +16,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
 
             var information = await new DealDeadStageInformationRepository().GetById(s.DeadInformationId, 2);
             Assert.Equal(new[] { "Lost", "Price", "Too dear" }, new[] { information.DealDeadStageOutcome, information.DealDeadStageReason, information.Notes });
+            Assert.Null(await new DealDeadStageInformationRepository().GetById(s.DeadInformationId, 3));
             Assert.Equal(s.DeadDealId, information.DealId);
         }
     }

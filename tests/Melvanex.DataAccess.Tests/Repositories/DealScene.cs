@@ -8,8 +8,8 @@ namespace Melvanex.DataAccess.Tests.Repositories
     /// city of its own, and three deals. The live viewing deal (150 m2) has an option with the tower
     /// and space, one without towers, a representative, a market, a space type, an attachment, two
     /// comments and a change; a live under-offer deal 200-300 m2; both set to inquiry two days ago
-    /// and to their stage now; a dead inquiry deal with a comment and dead-stage information named
-    /// in locales 1 and 2. Type and other ids are the broker's.
+    /// and to their stage now; a dead inquiry deal with a comment, an older dead-stage record and
+    /// its latest one, named in locales 1 and 2. Type and other ids are the broker's.
     /// </summary>
     internal class DealScene
     {
@@ -69,7 +69,8 @@ namespace Melvanex.DataAccess.Tests.Repositories
                     UPDATE Deal SET LastSetInquiryStageAt = now() - interval '2 days', LastSetViewingStageAt = now() WHERE Id = @LiveDealId;
                     UPDATE Deal SET LastSetInquiryStageAt = now() - interval '2 days', LastSetUnderOfferStageAt = now() WHERE Id = @LargeDealId;
                     INSERT INTO DealDeadStageOutcomeLocale (DealDeadStageOutcomeId, LocaleId, Value) VALUES (@BrokerId, 1, 'Ztraceno'), (@BrokerId, 2, 'Lost');
-                    INSERT INTO DealDeadStageReasonLocale (DealDeadStageReasonId, LocaleId, Value) VALUES (@BrokerId, 1, 'Cena'), (@BrokerId, 2, 'Price')", this);
+                    INSERT INTO DealDeadStageReasonLocale (DealDeadStageReasonId, LocaleId, Value) VALUES (@BrokerId, 1, 'Cena'), (@BrokerId, 2, 'Price');
+                    INSERT INTO DealDeadStageInformation (DealId, DealDeadStageOutcomeId, DealDeadStageReasonId, Notes) VALUES (@DeadDealId, 0, 0, 'Died before')", this);
                 DeadInformationId = Insert("INSERT INTO DealDeadStageInformation (DealId, DealDeadStageOutcomeId, DealDeadStageReasonId, Notes) VALUES (@DeadDealId, @BrokerId, @BrokerId, 'Too dear')");
             }
         }

@@ -33,9 +33,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var found = await repository.GetByDealId(dealId);
 
             Assert.Equal((executed.Id, "Executed client"), (found.Id, found.Client.Name));
-            // Other tests' executed contracts may name a low id such as this one's, hence no Single.
-            Assert.Contains(found.Contracts, c => c.ContractId == lease.ContractId);
-            Assert.All(found.Contracts, c => Assert.Equal(executed.Id, c.ExecutedMasterContractId));
+            Assert.Equal(lease.ContractId, Assert.Single(found.Contracts).ContractId);
             Assert.Null(await repository.GetByDealId(dealId - 1));
         }
     }

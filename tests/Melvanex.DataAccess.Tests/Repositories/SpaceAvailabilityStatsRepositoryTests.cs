@@ -42,10 +42,12 @@ namespace Melvanex.DataAccess.Tests.Repositories
             _repository.ProcessExpiredContracts(today.AssetId, true);
             Assert.Equal(new[] { (150m, 50m) }, await Figures(today));
 
+            // The let space's lease ended 31 days ago, but another lets it today.
             var all = new SpaceRows();
+            all.AddLease(all.FreeSpaceId, 50, -100, -10, 15);
             _repository.SetupAvailabilityStatsForAsset(DateTime.Today.AddDays(-35), all.AssetId, all.BrokerId);
             _repository.ProcessExpiredContracts(all.AssetId, false);
-            Assert.Equal(new[] { (150m, 50m), (150m, 150m) }, await Figures(all));
+            Assert.Equal(new[] { (150m, 0m), (150m, 50m) }, await Figures(all));
         }
     }
 }
