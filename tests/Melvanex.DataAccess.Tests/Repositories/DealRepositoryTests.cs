@@ -40,7 +40,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var s = new DealScene();
 
             var stats = await _repository.GetStats(s.BrokerId, null, new[] { 7 }, null, null, null);
-            Assert.Equal(new[] { 3, 0, 1, 0, 1, 0, 1 }, new[] { stats.Total, stats.Inquiry, stats.Viewing, stats.Negotiating, stats.UnderOffer, stats.Executed, stats.Dead });
+            Assert.Equal(new[] { 4, 0, 1, 0, 1, 1, 1 }, new[] { stats.Total, stats.Inquiry, stats.Viewing, stats.Negotiating, stats.UnderOffer, stats.Executed, stats.Dead });
             Assert.Equal(1, (await _repository.GetStats(s.BrokerId, new[] { s.BrokerId }, null, null, null, new[] { s.AssetId })).Total);
 
             Assert.Equal(s.BrokerId, (await _repository.GetSpaceTypesByDealIds(new[] { s.LiveDealId, s.DeadDealId })).Single().SpaceTypeId);

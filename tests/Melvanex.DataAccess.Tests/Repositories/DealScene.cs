@@ -5,11 +5,12 @@ namespace Melvanex.DataAccess.Tests.Repositories
 {
     /// <summary>
     /// Rows of a broker of its own, kept: a client (industry 7), a lead user, a tower and space in a
-    /// city of its own, and three deals. The live viewing deal (150 m2) has an option with the tower
-    /// and space, one without towers, a representative, a market, a space type, an attachment, two
-    /// comments and a change; a live under-offer deal 200-300 m2; both set to inquiry two days ago
-    /// and to their stage now; a dead inquiry deal with a comment, an older dead-stage record and
-    /// its latest one, named in locales 1 and 2. Type and other ids are the broker's.
+    /// city of its own, and four deals. A live executed deal (100 m2), the first made; the live
+    /// viewing deal (150 m2) has an option with the tower and space, one without towers, a
+    /// representative, a market, a space type, an attachment, two comments and a change; a live
+    /// under-offer deal 200-300 m2; these two set to inquiry two days ago and to their stage now; a
+    /// dead inquiry deal with a comment, an older dead-stage record and its latest one. Deal type,
+    /// space type and dead-stage names are in locales 1 and 2. Type and other ids are the broker's.
     /// </summary>
     internal class DealScene
     {
@@ -22,6 +23,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
         public int SpaceId { get; }
         public int MarketId { get; }
         public int MasterContractId { get; }
+        public int ExecutedDealId { get; }
         public int LiveDealId { get; }
         public int LargeDealId { get; }
         public int DeadDealId { get; }
@@ -48,6 +50,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
                 MarketId = Insert("INSERT INTO Market (Name) VALUES ('Market')");
                 MasterContractId = Insert("INSERT INTO MasterContract (BrokerId, ClientId, ContractNumber, StartsAt, IsArchived) VALUES (@BrokerId, @ClientId, 'MC-1', now(), false)");
                 const string deal = "INSERT INTO Deal (BrokerId, ClientId, DateCreated, DealTypeId, LeadUserId, ";
+                ExecutedDealId = Insert(deal + "DealStageId, RentableAreaDiscrete) VALUES (@BrokerId, @ClientId, now(), @BrokerId, @UserId, 5, 100)");
                 LiveDealId = Insert(deal + "MasterContractId, DealStageId, RentableAreaDiscrete) VALUES (@BrokerId, @ClientId, now(), @BrokerId, @UserId, @MasterContractId, 2, 150)");
                 LargeDealId = Insert(deal + "DealStageId, RentableAreaMin, RentableAreaMax) VALUES (@BrokerId, @ClientId, now(), @BrokerId, @UserId, 4, 200, 300)");
                 DeadDealId = Insert(deal + "DealStageId, RentableAreaDiscrete, DateDead) VALUES (@BrokerId, @ClientId, now(), @BrokerId, @UserId, 1, 80, now())");
@@ -60,8 +63,8 @@ namespace Melvanex.DataAccess.Tests.Repositories
                     INSERT INTO DealRepresentative (DealId, RepresentativeId) VALUES (@LiveDealId, @RepresentativeId);
                     INSERT INTO DealMarket (DealId, MarketId) VALUES (@LiveDealId, @MarketId);
                     INSERT INTO DealSpaceType (DealId, SpaceTypeId) VALUES (@LiveDealId, @BrokerId);
-                    INSERT INTO SpaceTypeLocale (SpaceTypeId, LocaleId, Value) VALUES (@BrokerId, 1, 'Office');
-                    INSERT INTO DealTypeLocale (DealTypeId, LocaleId, Value) VALUES (@BrokerId, 1, 'New lease');
+                    INSERT INTO SpaceTypeLocale (SpaceTypeId, LocaleId, Value) VALUES (@BrokerId, 2, 'Kancelar'), (@BrokerId, 1, 'Office');
+                    INSERT INTO DealTypeLocale (DealTypeId, LocaleId, Value) VALUES (@BrokerId, 2, 'Novy najem'), (@BrokerId, 1, 'New lease');
                     INSERT INTO DealAttachment (DealId, AttachmentTypeId, FileName, Url, UploadDate) VALUES (@LiveDealId, 1, 'a.pdf', 'http://files/a.pdf', now());
                     INSERT INTO DealComment (Body, CreatedAt, UserId, DealId) VALUES ('Older', now() - interval '1 day', @UserId, @LiveDealId);
                     INSERT INTO DealComment (Body, CreatedAt, UserId, DealId) VALUES ('Gone', now(), @UserId, @DeadDealId);

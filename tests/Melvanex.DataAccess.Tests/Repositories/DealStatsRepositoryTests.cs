@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Melvanex.DataAccess.Base;
 using Melvanex.DataAccess.Repositories.DealAgg;
 using Melvanex.Domain.Aggregates.DealAgg;
 using Xunit;
@@ -19,7 +20,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var s = new DealScene();
 
             var all = await _repository.GetDealStagesStats(null, null, null, s.BrokerId);
-            Assert.Equal(new[] { 0m, 150m, 0m, 300m, 0m }, new[] { all.Inquiry, all.Viewing, all.Negotiating, all.UnderOffer, all.Executed }.Select(x => x.Area));
+            Assert.Equal(new[] { 0m, 150m, 0m, 300m, 100m }, new[] { all.Inquiry, all.Viewing, all.Negotiating, all.UnderOffer, all.Executed }.Select(x => x.Area));
             var inCity = await _repository.GetDealStagesStats(null, null, new[] { s.City }, s.BrokerId);
             Assert.Equal(new[] { 150m, 0m }, new[] { inCity.Viewing.Area, inCity.UnderOffer.Area });
         }
@@ -28,9 +29,10 @@ namespace Melvanex.DataAccess.Tests.Repositories
         public async Task GetTopDealsGivesTheLargestDealsOfTheStagesWithTheirRepresentatives()
         {
             var s = new DealScene();
+            using (var context = new DbContext("DefaultConnection")) context.Execute("UPDATE Deal SET DealStageId = 5 WHERE Id = @LiveDealId", s);
 
-            var deals = (await _repository.GetTopDeals(new[] { DealStages.Viewing, DealStages.UnderOffer }, s.BrokerId, 1)).ToList();
-            Assert.Equal(new[] { s.LiveDealId, s.LargeDealId }, deals.Select(d => d.Id));
+            var deals = (await _repository.GetTopDeals(new[] { DealStages.Executed }, s.BrokerId, 1)).ToList();
+            Assert.Equal(new[] { s.LiveDealId, s.ExecutedDealId }, deals.Select(d => d.Id));
             Assert.Equal("Rep", deals[0].Representatives.Single().Name);
         }
 

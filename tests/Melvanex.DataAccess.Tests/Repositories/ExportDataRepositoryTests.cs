@@ -16,10 +16,10 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var s = new DealScene();
             var repository = new ExportDataRepository();
 
-            var deals = (await repository.GetDeals(s.BrokerId, null, null, new[] { 7 }, null, null, null, "Area", 1, 1, null, null, false)).ToList();
-            Assert.Equal(new[] { s.LargeDealId, s.LiveDealId }, deals.Select(d => d.Id));
+            var deals = (await repository.GetDeals(s.BrokerId, null, null, new[] { 7 }, null, null, null, "Area", 1, 2, null, null, false)).ToList();
+            Assert.Equal(new[] { s.LargeDealId, s.LiveDealId, s.ExecutedDealId }, deals.Select(d => d.Id));
             var live = deals[1];
-            Assert.Equal(new[] { "Client", "New lease", "Office", "Rep" },
+            Assert.Equal(new[] { "Client", "Novy najem", "Kancelar", "Rep" },
                 new[] { live.ClientName, live.DealTypeName, live.SpaceTypes.Single().Name, live.Representatives.Single().Details.Name });
             Assert.Equal(s.MarketId, live.Markets.Single().Market.Id);
             Assert.Null(deals[0].Markets);

@@ -33,14 +33,14 @@ namespace Melvanex.DataAccess.Tests.Repositories
         {
             var s = new DealScene();
 
-            var deals = (await _repository.GetByClientIdAsync(s.ClientId, 1)).ToDictionary(d => d.Id);
-            Assert.Equal(3, deals.Count);
+            var deals = (await _repository.GetByClientIdAsync(s.ClientId, 2)).ToDictionary(d => d.Id);
+            Assert.Equal(4, deals.Count);
             var live = deals[s.LiveDealId];
             Assert.Equal("MC-1", live.MasterContract.ContractNumber);
-            Assert.Equal(new[] { "Office", "a.pdf" }, new[] { live.SpaceTypes.Single().Name, live.Attachments.Single().FileName });
+            Assert.Equal(new[] { "Kancelar", "Novy najem", "a.pdf" }, new[] { live.SpaceTypes.Single().Name, live.DealType.Name, live.Attachments.Single().FileName });
             Assert.Equal(2, live.Options.Count);
             var dead = deals[s.DeadDealId];
-            Assert.Equal("Cena", dead.DeadStageInformation.DealDeadStageReason);
+            Assert.Equal("Price", dead.DeadStageInformation.DealDeadStageReason);
             Assert.Empty(dead.Attachments);
         }
     }

@@ -19,7 +19,8 @@ namespace Melvanex.DataAccess.Tests.Repositories
             Assert.Equal((2, 450m), (active.DealsCount, active.TotalArea));
             var inMarket = await repository.GetActiveDealsGlobalStats(s.BrokerId, null, null, 100, null, null, null, new[] { s.MarketId }, null, null);
             Assert.Equal((1, 150m), (inMarket.DealsCount, inMarket.TotalArea));
-            Assert.Equal(0, (await repository.GetExecutedDealsGlobalStats(s.BrokerId, null, null, null, null, null, null, null, null, null)).DealsCount);
+            var executed = await repository.GetExecutedDealsGlobalStats(s.BrokerId, null, null, null, null, null, null, null, null, null);
+            Assert.Equal((1, 100m), (executed.DealsCount, executed.TotalArea));
             var dead = await repository.GetDeadDealsGlobalStats(s.BrokerId, null, null, null, null, null, null, null, new[] { s.UserId }, null);
             Assert.Equal((1, 80m), (dead.DealsCount, dead.TotalArea));
         }
