@@ -38,13 +38,15 @@ namespace Melvanex.DataAccess.Queries
     AND (@PriceFrom IS NULL OR ct.SpaceMonthlyRentCostPerMeter >= @PriceFrom)
     AND (@PriceTo IS NULL OR ct.SpaceMonthlyRentCostPerMeter <= @PriceTo)";
 
-        // One row a master contract, with the area and area-weighted rent per metre (over those
-        // with a rent) of its contracts that pass the filters. The contracts are left joined: a master contract
-        // without contracts is found until a filter on contracts is switched on.
+        // One row a master contract, with the area, the area with a rent and the area-weighted rent
+        // per metre (over those with a rent) of its contracts that pass the filters. The contracts
+        // are left joined: a master contract without contracts is found until a filter on contracts
+        // is switched on.
         private const string MasterContractsSelect = @"
 SELECT mc.Id, mc.ClientId, c.Name AS ClientName, c.IndustryId, mc.ContractNumber, mc.StartsAt,
     mc.EndsAt, mc.IsArchived, CAST(COUNT(ct.Id) AS int) AS ContractsCount,
     COALESCE(SUM(ct.RentableArea), 0) AS RentableArea,
+    SUM(ct.RentableArea) FILTER (WHERE ct.SpaceMonthlyRentCostPerMeter IS NOT NULL) AS PricedArea,
     SUM(ct.RentableArea * ct.SpaceMonthlyRentCostPerMeter)
         / NULLIF(SUM(ct.RentableArea) FILTER (WHERE ct.SpaceMonthlyRentCostPerMeter IS NOT NULL), 0) AS InPlacePrice
 FROM MasterContract mc
@@ -86,7 +88,7 @@ SELECT * FROM Contract WHERE SpaceId = @spaceId ORDER BY Id";
         public const string ContractsGetStatsByCriteria = @"
 SELECT CAST(COUNT(*) AS int) AS MasterContractsCount, CAST(COUNT(DISTINCT r.ClientId) AS int) AS TenantsCount,
     COALESCE(SUM(r.RentableArea), 0) AS RentableArea,
-    SUM(r.RentableArea * r.InPlacePrice) / NULLIF(SUM(r.RentableArea) FILTER (WHERE r.InPlacePrice IS NOT NULL), 0) AS AverageInPlacePrice
+    SUM(r.PricedArea * r.InPlacePrice) / NULLIF(SUM(r.PricedArea), 0) AS AverageInPlacePrice
 FROM (" + MasterContractsSelect + GroupByMasterContract + ") r";
 
         // Column groups in the order the repository splits them on Id: space, tower, floor,

@@ -22,21 +22,20 @@ namespace Melvanex.DataAccess.Tests.Repositories
         [Fact]
         public async Task FindByCriteriaFiltersByEveryParameterAndSortsAndPages()
         {
-            var alpha = new Lease { BrokerId = _brokerId, Client = "Alpha", MarketId = 7 }.Add();
-            new Lease { BrokerId = _brokerId, Client = "Beta", Area = 200, City = "Ostrava" }.Add();
+            var rows = Lease.Filtered(_brokerId);
             new Lease { BrokerId = _brokerId, Client = "Gamma", EndsAt = DateTime.Today.AddDays(-1) }.Add();
             new Lease { BrokerId = _brokerId, Client = "Delta", IsArchived = true }.Add();
             var today = DateTime.Today;
 
-            var matches = await _repository.FindByCriteriaAsync(new[] { alpha.AssetId }, _brokerId, 0, 20, 20,
-                today, today.AddYears(1), today.AddYears(-1), today, "alp", new[] { alpha.TowerId }, new[] { 1 },
-                new int[0], new[] { "Brno" }, new[] { 7 }, "ClientName", 0);
+            var matches = await _repository.FindByCriteriaAsync(Lease.AllBut(rows, 1, l => l.AssetId), _brokerId, 0, 15, 25,
+                today.AddDays(1), today.AddYears(1), today.AddYears(-1), today, "lie", Lease.AllBut(rows, 2, l => l.TowerId),
+                new[] { 1 }, new[] { 1 }, new[] { "Brno" }, new[] { 1 }, "ClientName", 0);
             var page = await _repository.FindByCriteriaAsync(null, _brokerId, 0, null, null, null, null, null, null,
                 null, null, null, null, null, null, "RentableArea", 1, 2, 1);
 
             var found = Assert.Single(matches);
-            Assert.Equal((alpha.MasterContractId, "Alpha", 100m, (decimal?)20m, 1), (found.Id, found.ClientName, found.RentableArea, found.InPlacePrice, found.ContractsCount));
-            Assert.Equal("Alpha", Assert.Single(page).ClientName);
+            Assert.Equal((rows[0].MasterContractId, "Client", 150m, (decimal?)20m, 1), (found.Id, found.ClientName, found.RentableArea, found.InPlacePrice, found.ContractsCount));
+            Assert.Equal(rows[0].MasterContractId, Assert.Single(page).Id);
             Assert.Equal("Gamma", Assert.Single(await WithStatus(1)).ClientName);
             Assert.Equal("Delta", Assert.Single(await WithStatus(2)).ClientName);
         }
@@ -45,14 +44,15 @@ namespace Melvanex.DataAccess.Tests.Repositories
         public async Task StatsTotalTheMatchesAndSpacesWithinContractCarryTheirTowerFloorContractAndAsset()
         {
             var first = new Lease { BrokerId = _brokerId, Area = 100, Price = 20 }.Add();
-            new Lease { BrokerId = _brokerId, Area = 300, Price = 10 }.Add();
+            var second = new Lease { BrokerId = _brokerId, Area = 300, Price = 10 }.Add();
+            Lease.Sql<int>("INSERT INTO Contract (BrokerId, SpaceId, MasterContractId, RentableArea) VALUES (@_brokerId, @SpaceId, @MasterContractId, 100)", new { _brokerId, second.SpaceId, second.MasterContractId });
 
             var stats = await _repository.GetContractStatsByCriteriaAsync(null, _brokerId, 0, null, null, null, null,
                 null, null, null, null, null, null);
             var spaces = await _repository.FindSpacesWithinContractByCriteriaAsync(null, _brokerId, null, null, null,
                 null, null, new[] { first.MasterContractId });
 
-            Assert.Equal((2, 2, 400m, (decimal?)12.5m), (stats.MasterContractsCount, stats.TenantsCount, stats.RentableArea, stats.AverageInPlacePrice));
+            Assert.Equal((2, 2, 500m, (decimal?)12.5m), (stats.MasterContractsCount, stats.TenantsCount, stats.RentableArea, stats.AverageInPlacePrice));
             var space = Assert.Single(spaces);
             Assert.Equal((first.SpaceId, first.TowerId, first.FloorId, first.ContractId, first.AssetId),
                 (space.Id, space.AssetObject.Id, space.Floor.Id, space.Contract.Id, space.AssetObject.Asset.Id));
