@@ -30,7 +30,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
                 LeaseRows.Lease(context, alpha, first, now.AddYears(-1), null);
                 LeaseRows.Lease(context, beta, second, now.AddYears(-3), now.AddYears(-1));
                 LeaseRows.Lease(context, gamma, second, now.AddYears(-3), now.AddYears(-2));
-                LeaseRows.Lease(context, gamma, first, now.AddYears(-1), now.AddYears(1));
+                LeaseRows.Lease(context, gamma, first, now.AddYears(-1), now);
                 context.Execute("INSERT INTO IndustryLocale (LocaleId, IndustryId, Value) VALUES (@locale, @industry, 'Banking')", new { locale, industry });
                 alphaId = alpha.Id;
             }

@@ -16,8 +16,8 @@ namespace Melvanex.DataAccess.Tests.Repositories
         {
             var repository = new MasterContractRepository();
             var brokerId = Lease.NewId();
-            var lease = new Lease { BrokerId = brokerId, Area = 100 }.Add();
-            new Lease { BrokerId = brokerId, Area = 40 }.Add();
+            var rows = Lease.Filtered(brokerId);
+            var lease = rows[0];
             new Lease { BrokerId = brokerId, IsArchived = true }.Add();
             var empty = new MasterContract { BrokerId = brokerId, ClientId = lease.ClientId, StartsAt = DateTime.Today };
             using (var context = repository.CreateContext())
@@ -26,11 +26,13 @@ namespace Melvanex.DataAccess.Tests.Repositories
             }
 
             var stats = await repository.GetGlobalStatsAsync(null, null, null, brokerId);
+            var filtered = await repository.GetGlobalStatsAsync(Lease.AllBut(rows, 1, l => l.AssetId), new[] { "Brno" }, new[] { 1 }, brokerId);
 
             Assert.Equal(empty.Id, Assert.Single(await repository.GetMasterContractWithoutContracts(new[] { lease.MasterContractId, empty.Id })).Id);
             Assert.Equal(lease.AssetId, Assert.Single(await repository.GetAssetIdByMasterContractId(lease.MasterContractId)));
             Assert.Equal(lease.AssetId, Assert.Single(repository.GetAssetIdByMasterContractIdSync(lease.MasterContractId)));
-            Assert.Equal((2, 2, 140m), (stats.TenantsCount, stats.MasterContractsCount, stats.RentableArea));
+            Assert.Equal((14, 14, 1550m), (stats.TenantsCount, stats.MasterContractsCount, stats.RentableArea));
+            Assert.Equal((11, 11, 1150m), (filtered.TenantsCount, filtered.MasterContractsCount, filtered.RentableArea));
         }
     }
 }

@@ -22,8 +22,10 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var later = new Lease { BrokerId = brokerId, EndsAt = new DateTime(year + 3, 1, 1), Area = 70, City = "Ostrava" }.Add();
             new Lease { BrokerId = brokerId, EndsAt = DateTime.Today.AddDays(-1) }.Add();
             new Lease { BrokerId = brokerId, IsArchived = true }.Add();
+            var otherMarket = new Lease { BrokerId = brokerId, City = "Ostrava", MarketId = 2 }.Add();
+            new Lease { BrokerId = brokerId, City = "Ostrava" }.Add();
 
-            var items = await repository.Get(null, null, null, brokerId);
+            var items = await repository.Get(new[] { first.AssetId, second.AssetId, later.AssetId, otherMarket.AssetId }, null, new[] { 1 }, brokerId);
             var details = await repository.GetDetails(null, new[] { "Brno" }, null, brokerId);
 
             Assert.Equal(new[] { (year + 1, 150m), (year + 3, 70m) }, items.Select(i => (i.Year, i.RentableArea)));

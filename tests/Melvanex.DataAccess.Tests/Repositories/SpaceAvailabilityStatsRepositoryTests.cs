@@ -23,7 +23,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var r = new SpaceRows();
             var day = DateTime.Today.AddDays(-10);
             _repository.UpdateStats(day.AddHours(9), 100, 40, r.AssetId, r.BrokerId);
-            _repository.UpdateTotalAreaStats(day, 10, r.AssetId, r.BrokerId);
+            _repository.UpdateTotalAreaStats(DateTime.SpecifyKind(day, DateTimeKind.Utc), 10, r.AssetId, r.BrokerId);
             _repository.UpdateAvailabilityAreaStats(day.AddDays(1), -5, r.AssetId, r.BrokerId);
 
             var series = await _repository.GetStatsAsync(new[] { r.AssetId }, new[] { r.MarketId }, new[] { r.City }, r.BrokerId);
@@ -45,7 +45,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
             // The let space's lease ended 31 days ago, but another lets it today.
             var all = new SpaceRows();
             all.AddLease(all.FreeSpaceId, 50, -100, -10, 15);
-            _repository.SetupAvailabilityStatsForAsset(DateTime.Today.AddDays(-35), all.AssetId, all.BrokerId);
+            _repository.SetupAvailabilityStatsForAsset(DateTime.SpecifyKind(DateTime.Today.AddDays(-35), DateTimeKind.Utc), all.AssetId, all.BrokerId);
             _repository.ProcessExpiredContracts(all.AssetId, false);
             Assert.Equal(new[] { (150m, 0m), (150m, 50m) }, await Figures(all));
         }

@@ -15,15 +15,14 @@ namespace Melvanex.DataAccess.Tests.Repositories
         {
             var repository = new StatisticsRepository();
             var brokerId = Lease.NewId();
-            var lease = new Lease { BrokerId = brokerId, Client = "Tenant", MarketId = 3, Area = 120 }.Add();
-            new Lease { BrokerId = brokerId, Area = 80 }.Add();
+            var rows = Lease.Filtered(brokerId);
             var today = DateTime.Today;
 
-            var filtered = await repository.GetActiveTenantsGlobalStats(new[] { lease.AssetId }, brokerId, 0, 20, 20,
-                today, today.AddYears(1), today.AddYears(-1), today, "tenant", new[] { lease.TowerId }, new[] { 1 },
-                new int[0], new[] { "Brno" }, new[] { 3 });
+            var filtered = await repository.GetActiveTenantsGlobalStats(Lease.AllBut(rows, 1, l => l.AssetId), brokerId, 0, 15, 25,
+                today.AddDays(1), today.AddYears(1), today.AddYears(-1), today, "lie", Lease.AllBut(rows, 2, l => l.TowerId),
+                new[] { 1 }, new[] { 1 }, new[] { "Brno" }, new[] { 1 });
 
-            Assert.Equal((1, 1, 120m), (filtered.TenantsCount, filtered.MasterContractsCount, filtered.RentableArea));
+            Assert.Equal((1, 1, 150m), (filtered.TenantsCount, filtered.MasterContractsCount, filtered.RentableArea));
         }
     }
 }
