@@ -397,10 +397,11 @@ CREATE TABLE UserInvitationHistory (
 );
 
 -- Assets, towers, floors and stacking plan: the leases that let a space now (their master contract
--- covers today, its start and end days counted, as SpaceQueries' current contract), and each asset's total area and the area of its spaces that no such
--- lease lets.
+-- covers today, its start and end days counted), and each asset's total area and the area of its
+-- spaces that no such lease lets.
 CREATE VIEW CurrentLease AS
-SELECT c.SpaceId, s.AssetId, mc.ClientId, c.SpaceMonthlyRentCostPerMeter
+SELECT c.SpaceId, s.AssetId, mc.ClientId, c.SpaceMonthlyRentCostPerMeter, c.Id AS ContractId,
+    mc.Id AS MasterContractId, mc.StartsAt
 FROM Contract c
 JOIN MasterContract mc ON mc.Id = c.MasterContractId
 JOIN Space s ON s.Id = c.SpaceId
@@ -471,9 +472,7 @@ BEGIN
         WHERE mc.EndsAt::date <= CURRENT_DATE
             AND (NOT "forToday" OR mc.EndsAt::date = CURRENT_DATE)
             AND ("assetId" IS NULL OR s.AssetId = "assetId")
-            AND NOT EXISTS (SELECT 1 FROM Contract n JOIN MasterContract nm ON nm.Id = n.MasterContractId
-                WHERE n.SpaceId = c.SpaceId AND nm.Id <> mc.Id
-                    AND CURRENT_DATE BETWEEN nm.StartsAt::date AND COALESCE(nm.EndsAt::date, 'infinity'))
+            AND NOT EXISTS (SELECT 1 FROM CurrentLease l WHERE l.SpaceId = c.SpaceId AND l.MasterContractId <> mc.Id)
         GROUP BY s.AssetId, a.BrokerId
     LOOP
         CALL addAvailabilityStats(CURRENT_DATE, 0, ended.Area, ended.AssetId, ended.BrokerId);

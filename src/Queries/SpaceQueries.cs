@@ -7,14 +7,12 @@ namespace Melvanex.DataAccess.Queries
     /// </summary>
     public static class SpaceQueries
     {
-        // The current contract c of space s, with its master contract mc, or nulls when none.
+        // The current contract c of space s (its latest current lease, schema's CurrentLease), with its
+        // master contract mc, or nulls when none.
         internal const string CurrentContractJoins = @"
-            LEFT JOIN LATERAL (SELECT lc.Id FROM Contract lc
-                JOIN MasterContract lm ON lm.Id = lc.MasterContractId
-                WHERE lc.SpaceId = s.Id
-                    AND CURRENT_DATE BETWEEN lm.StartsAt::date AND COALESCE(lm.EndsAt::date, 'infinity')
-                ORDER BY lm.StartsAt DESC LIMIT 1) cur ON TRUE
-            LEFT JOIN Contract c ON c.Id = cur.Id
+            LEFT JOIN LATERAL (SELECT l.ContractId FROM CurrentLease l
+                WHERE l.SpaceId = s.Id ORDER BY l.StartsAt DESC LIMIT 1) cur ON TRUE
+            LEFT JOIN Contract c ON c.Id = cur.ContractId
             LEFT JOIN MasterContract mc ON mc.Id = c.MasterContractId";
 
         // A space s with its floor f, tower ao, asset a, current contract and its tenant cl.
