@@ -15,9 +15,11 @@ namespace Melvanex.DataAccess.Queries
         internal const string OptionAssets = @"SELECT 1 FROM DealOption o JOIN DealOptionObject oo ON oo.DealOptionId = o.Id
     JOIN AssetObject ao ON ao.Id = oo.AssetObjectId JOIN Asset a ON a.Id = ao.AssetId WHERE o.DealId = d.Id";
 
-        private const string BrokerFilter = "(@BrokerId IS NULL OR d.BrokerId = @BrokerId)";
-        private const string AreaFilter = "(@AreaFrom IS NULL OR " + Area + " >= @AreaFrom) AND (@AreaTo IS NULL OR " + Area + " <= @AreaTo)";
-        private const string SpaceTypeMatch = "EXISTS (SELECT 1 FROM DealSpaceType dst WHERE dst.DealId = d.Id AND dst.SpaceTypeId = ANY(@SpaceTypes))";
+        // Shared with the statistics and export reads, whose parameters bear these names in other
+        // cases (Npgsql matches parameter names ignoring case).
+        internal const string BrokerFilter = "(@BrokerId IS NULL OR d.BrokerId = @BrokerId)";
+        internal const string AreaFilter = "(@AreaFrom IS NULL OR " + Area + " >= @AreaFrom) AND (@AreaTo IS NULL OR " + Area + " <= @AreaTo)";
+        internal const string SpaceTypeMatch = "EXISTS (SELECT 1 FROM DealSpaceType dst WHERE dst.DealId = d.Id AND dst.SpaceTypeId = ANY(@SpaceTypes))";
         private const string AssetFilter = "(@f4 = 0 OR EXISTS (" + OptionAssets + " AND a.Id = ANY(@AssetIds)))";
         private const string CityFilter = "(@f5 = 0 OR EXISTS (" + OptionAssets + " AND a.City = ANY(@Cities)))";
         private const string MarketFilter = "(@f6 = 0 OR EXISTS (SELECT 1 FROM DealMarket dm WHERE dm.DealId = d.Id AND dm.MarketId = ANY(@MarketIds)))";

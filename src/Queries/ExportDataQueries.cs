@@ -17,11 +17,10 @@ LEFT JOIN ""user"" u ON u.Id = d.LeadUserId
 LEFT JOIN IndustryLocale il ON il.IndustryId = c.IndustryId AND il.LocaleId = @localeId
 LEFT JOIN DealStageLocale sl ON sl.DealStageId = d.DealStageId AND sl.LocaleId = @localeId
 LEFT JOIN DealTypeLocale tl ON tl.DealTypeId = d.DealTypeId AND tl.LocaleId = @localeId
-WHERE (@BrokerId IS NULL OR d.BrokerId = @BrokerId) AND (d.DateDead IS NOT NULL) = @isDead
+WHERE " + DealQueries.BrokerFilter + @" AND (d.DateDead IS NOT NULL) = @isDead
     AND (@useStageFilter = 0 OR d.DealStageId = ANY(@stages))
-    AND (@useSpaceTypeFilter = 0 OR EXISTS (SELECT 1 FROM DealSpaceType dst WHERE dst.DealId = d.Id AND dst.SpaceTypeId = ANY(@spaceTypes)))
-    AND (@useIndustryFilter = 0 OR c.IndustryId = ANY(@industries))
-    AND (@areaFrom IS NULL OR " + DealQueries.Area + " >= @areaFrom) AND (@areaTo IS NULL OR " + DealQueries.Area + @" <= @areaTo)
+    AND (@useSpaceTypeFilter = 0 OR " + DealQueries.SpaceTypeMatch + @")
+    AND (@useIndustryFilter = 0 OR c.IndustryId = ANY(@industries)) AND " + DealQueries.AreaFilter + @"
     AND (@useAssetFilter = 0 OR EXISTS (" + DealQueries.OptionAssets + @" AND a.Id = ANY(@assetIds)))
     AND (@useCityFilter = 0 OR EXISTS (" + DealQueries.OptionAssets + @" AND a.City = ANY(@cities)))
     AND (@useMarketFilter = 0 OR EXISTS (SELECT 1 FROM DealMarket dm WHERE dm.DealId = d.Id AND dm.MarketId = ANY(@marketIds)))
