@@ -14,7 +14,7 @@ JOIN Client c ON c.Id = mc.ClientId
 JOIN Contract ct ON ct.MasterContractId = mc.Id
 JOIN Space s ON s.Id = ct.SpaceId
 JOIN Asset a ON a.Id = s.AssetId
-WHERE NOT mc.IsArchived AND mc.EndsAt >= CURRENT_DATE
+WHERE " + ContractQueries.RunningMasterContract + @" AND mc.EndsAt IS NOT NULL
     AND (@BrokerId IS NULL OR mc.BrokerId = @BrokerId)
     AND (@AssetIdCount = 0 OR s.AssetId = ANY(@AssetIds))
     AND (@SpecificCities = 0 OR a.City = ANY(@Cities))
