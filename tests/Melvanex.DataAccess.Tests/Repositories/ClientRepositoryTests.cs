@@ -16,7 +16,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
     public class ClientRepositoryTests
     {
         private readonly ClientRepository _repository = new ClientRepository();
-        private readonly int _brokerId = LeaseRows.UnusedId(), _first, _second;
+        private readonly int _brokerId = Lease.NewId(), _first, _second;
         private readonly Client _steel, _glass, _bare, _other;
 
         public ClientRepositoryTests()

@@ -33,7 +33,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
         public int MasterContractId { get; set; }
         public int ContractId { get; set; }
 
-        public static int NewId() => Random.Shared.Next(1000, int.MaxValue);
+        public static int NewId() => Random.Shared.Next(1000000, int.MaxValue - 10);
 
         /// <summary>
         /// The broker's leases for the search filters: the first (150 m²) passes those the tests use (the

@@ -7,13 +7,11 @@ using Melvanex.Domain.Aggregates.ClientAgg;
 namespace Melvanex.DataAccess.Tests.Repositories
 {
     /// <summary>
-    /// Rows for the client tests: ids no other test uses, clients, assets, and leases (a master
+    /// Rows for the client tests: clients, assets, and leases (a master
     /// contract with one contract of one space).
     /// </summary>
     internal static class LeaseRows
     {
-        public static int UnusedId() => Random.Shared.Next(1000000, int.MaxValue - 10);
-
         public static Client Client(IDbContext context, int brokerId, string name, string city = null, int? industryId = null)
         {
             var client = new Client { BrokerId = brokerId, Name = name, City = city, IndustryId = industryId };

@@ -17,7 +17,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
         [Fact]
         public async Task ClientsAreSplitByTheirLeasesFilteredSortedAndPaged()
         {
-            int b = LeaseRows.UnusedId(), industry = b, locale = b, first, second, alphaId;
+            int b = Lease.NewId(), industry = b, locale = b, first, second, alphaId;
             var now = DateTime.Today;
             using (var context = new ClientRepository().CreateContext())
             {

@@ -16,9 +16,9 @@ namespace Melvanex.DataAccess.Tests.Repositories
         [Fact]
         public async Task ChangeSetsAreGatheredAndTheLastLeavesOutTheFinalResolution()
         {
-            var clientId = LeaseRows.UnusedId();
+            var clientId = Lease.NewId();
             Guid older = Guid.NewGuid(), last = Guid.NewGuid(), otherSet = Guid.NewGuid();
-            int deal = LeaseRows.UnusedId(), other = deal + 1;
+            int deal = Lease.NewId(), other = deal + 1;
             var changes = new ChangeRepository();
             using (var context = changes.CreateContext())
             {

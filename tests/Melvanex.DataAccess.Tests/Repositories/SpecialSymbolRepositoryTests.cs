@@ -15,7 +15,7 @@ namespace Melvanex.DataAccess.Tests.Repositories
         public async Task SymbolsAreFoundByBrokerAndByTypeForAllBrokersOrOne()
         {
             var repository = new SpecialSymbolRepository();
-            var brokerId = LeaseRows.UnusedId();
+            var brokerId = Lease.NewId();
             var symbolType = brokerId;
             using (var context = repository.CreateContext())
             {
