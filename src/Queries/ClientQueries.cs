@@ -17,18 +17,16 @@ ORDER BY s.AssetId";
 
         // The client's columns, then its representatives' from their Id on (the split), one row each;
         // a client without representatives gives one row with null representative columns.
-        public const string ClientGetById = @"
+        private const string ClientWithRepresentatives = @"
 SELECT c.*, r.*
 FROM Client c
 LEFT JOIN Representative r ON r.ClientId = c.Id
-WHERE c.Id = @Id
+WHERE c.Id = @Id";
+
+        public const string ClientGetById = ClientWithRepresentatives + @"
 ORDER BY r.Id";
 
-        public const string ClientGetByIdAndBrokerId = @"
-SELECT c.*, r.*
-FROM Client c
-LEFT JOIN Representative r ON r.ClientId = c.Id
-WHERE c.Id = @Id AND c.BrokerId = @BrokerId
+        public const string ClientGetByIdAndBrokerId = ClientWithRepresentatives + @" AND c.BrokerId = @BrokerId
 ORDER BY r.Id";
 
         // Clients whose name holds the text, of one broker or all (null), at most @MaxResults
