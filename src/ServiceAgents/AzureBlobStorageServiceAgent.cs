@@ -53,15 +53,18 @@ namespace Melvanex.DataAccess.ServiceAgents
                 CloudBlobContainer container = blobClient.GetContainerReference(containerName);
                 // Creating the container on each store means a caller never has to provision it
                 // first.
-                await container.CreateIfNotExistsAsync();
+                bool created = await container.CreateIfNotExistsAsync();
 
-                // Permissions are rewritten on every store, so the last call decides the
-                // container's access level; mixing private and public stores in one container
-                // flips it back and forth.
-                await container.SetPermissionsAsync(new BlobContainerPermissions
+                // A new container takes the store's access level. After that a private store can
+                // close it, but a public store never opens it again, so files stored privately
+                // stay private.
+                if (created || (isPrivate ?? false))
                 {
-                    PublicAccess = (isPrivate ?? false) ? BlobContainerPublicAccessType.Off : BlobContainerPublicAccessType.Blob
-                });
+                    await container.SetPermissionsAsync(new BlobContainerPermissions
+                    {
+                        PublicAccess = (isPrivate ?? false) ? BlobContainerPublicAccessType.Off : BlobContainerPublicAccessType.Blob
+                    });
+                }
                 
                 // A new GUID names each blob, so equal file names never overwrite one another;
                 // only the extension is kept, e.g. "plan.pdf" becomes "<guid>.pdf".

@@ -59,6 +59,7 @@ namespace Melvanex.DataAccess.Tests.ServiceAgents
             var url = await _agent.StoreDocumentAsync(containerName, Document());
             var privateUrl = await _agent.StorePrivateDocumentAsync(containerName, Document());
             var imageUrl = await _agent.StoreImageAsync(containerName, Image());
+            Assert.Equal(BlobContainerPublicAccessType.Off, await AccessOf(containerName));
             Assert.Equal(Data, (await _agent.ReadDocumentAsync(containerName, url)).Data);
 
             await _agent.RemoveDocumentAsync(containerName, url);
