@@ -270,12 +270,13 @@ namespace Melvanex.DataAccess.Repositories.ContractAgg
                 // Both reads run inside one unit of work on the same context.
                 using (context.CreateUnitOfWork())
                 {
-                    var items = await context.QueryAsync<IndustryStatsItem>(IndustryStatsQueries.IndustryAreaStats, new { brokerId, localeId, assetIds, cities, marketIds ,
+                    var parameters = new { brokerId, localeId, assetIds, cities, marketIds ,
                                   CitiesCond = cities == null || cities.Length == 0 ? 0 : 1, MarketCond = marketIds == null || marketIds.Length == 0 ? 0 : 1, AssetCond = assetIds == null || assetIds.Length == 0 ? 0 : 1
-                }) ;
-                    // Tenants are filtered by broker only, not by locale, assets, cities or
-                    // markets.
-                    var tenants = await context.QueryAsync<IndustryStatsTenant>(IndustryStatsQueries.IndustryTenantAreaStats, new { brokerId }) ;
+                };
+                    var items = await context.QueryAsync<IndustryStatsItem>(IndustryStatsQueries.IndustryAreaStats, parameters) ;
+                    // Tenants are filtered by the same broker, assets, cities and markets, so
+                    // each industry row gets the tenants of its own area figures.
+                    var tenants = await context.QueryAsync<IndustryStatsTenant>(IndustryStatsQueries.IndustryTenantAreaStats, parameters) ;
                     // A null industry id is grouped under key 0, so contracts with no industry
                     // join up with items whose IndustryId is also null.
                     var tenantsDictionary = tenants.GroupBy(t => t.IndustryId == null ? 0 : t.IndustryId).ToDictionary(t => t.Key);

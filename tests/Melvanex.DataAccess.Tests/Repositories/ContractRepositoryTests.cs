@@ -85,12 +85,12 @@ namespace Melvanex.DataAccess.Tests.Repositories
             var none = new Lease { BrokerId = _brokerId, Area = 30 }.Add();
 
             var items = (await _repository.GetIndustryStats(_brokerId, 2, null, null, null)).ToList();
-            var inAsset = await _repository.GetIndustryStats(_brokerId, 2, new[] { bank.AssetId }, null, null);
+            var inAsset = Assert.Single(await _repository.GetIndustryStats(_brokerId, 2, new[] { bank.AssetId }, null, null));
 
             Assert.Equal(new[] { ((int?)industryId, "Bankovnictvi", 150m, 2), ((int?)null, (string)null, 30m, 1) },
                 items.Select(i => (i.IndustryId, i.IndustryName, i.RentableArea, i.Tenants.Count())));
             Assert.Equal((none.ClientId, 30m), (items[1].Tenants.Single().ClientId, items[1].Tenants.Single().RentableArea));
-            Assert.Equal(100m, Assert.Single(inAsset).RentableArea);
+            Assert.Equal((100m, bank.ClientId), (inAsset.RentableArea, Assert.Single(inAsset.Tenants).ClientId));
         }
     }
 }
