@@ -13,7 +13,7 @@ SELECT j.CorrelationId, j.Timestamp, j.UserId, j.EntityId, j.EntityType,
 FROM Journal j";
 
         // The rows of the entity's last change set.
-        public const string GatLastForEnittyIdAndEntityTypeId = ChangeColumns + @"
+        public const string GetLastForEntityIdAndEntityTypeId = ChangeColumns + @"
 WHERE j.EntityId = @EntityId AND j.EntityType = @EntityType
   AND j.CorrelationId = (SELECT l.CorrelationId FROM Journal l
                          WHERE l.EntityId = @EntityId AND l.EntityType = @EntityType

@@ -7,7 +7,7 @@ namespace Melvanex.DataAccess.Queries
     public static class MarketQueries
     {
         // False while an asset or a deal uses the market.
-        public const string CheckIspossibleToDelete = @"
+        public const string CheckIsPossibleToDelete = @"
 SELECT NOT EXISTS (SELECT 1 FROM Asset WHERE MarketId = @MarketId)
    AND NOT EXISTS (SELECT 1 FROM DealMarket WHERE MarketId = @MarketId)";
 

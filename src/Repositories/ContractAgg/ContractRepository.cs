@@ -40,7 +40,7 @@ namespace Melvanex.DataAccess.Repositories.ContractAgg
                 string query = ContractQueries.MasterContractsSearchByCriteria;
                 // Each *Cond flag is 0 when its list is null or empty and 1 otherwise, letting the
                 // SQL skip that filter instead of matching against an empty list.
-                var parrams = new
+                var parameters = new
                 {
                     AssetIds = assetIds,
                     BrokerId = brokerId,
@@ -70,7 +70,7 @@ namespace Melvanex.DataAccess.Repositories.ContractAgg
                     MarketIds = marketIds
                 };
                 IEnumerable<MasterContractSearchResult> items =
-                    await context.QueryAsync<MasterContractSearchResult>(query, parrams);
+                    await context.QueryAsync<MasterContractSearchResult>(query, parameters);
                 return items;
             }
         }
@@ -90,7 +90,7 @@ namespace Melvanex.DataAccess.Repositories.ContractAgg
             using (IDbContext context = CreateContext())
             {
                 string query = ContractQueries.MasterContractsSearchByCriteriaWithoutPaging;
-                var parrams = new
+                var parameters = new
                 {
                     AssetIds = assetIds,
                     BrokerId = brokerId,
@@ -118,7 +118,7 @@ namespace Melvanex.DataAccess.Repositories.ContractAgg
                     MarketIds = marketIds
                 };
                 IEnumerable<MasterContractSearchResult> items =
-                    await context.QueryAsync<MasterContractSearchResult>(query, parrams);
+                    await context.QueryAsync<MasterContractSearchResult>(query, parameters);
                 return items;
             }
         }
@@ -174,7 +174,7 @@ namespace Melvanex.DataAccess.Repositories.ContractAgg
             using (IDbContext context = CreateContext())
             {
                 string query = ContractQueries.ContractsGetStatsByCriteria;
-                var parrams = new
+                var parameters = new
                 {
                     AssetIds = assetIds,
                     BrokerId = brokerId,
@@ -197,7 +197,7 @@ namespace Melvanex.DataAccess.Repositories.ContractAgg
                 };
                 // Expects the query to return exactly one aggregate row; QueryFirstAsync throws if
                 // none comes back.
-                ContractStats stats = await context.QueryFirstAsync<ContractStats>(query, parrams);
+                ContractStats stats = await context.QueryFirstAsync<ContractStats>(query, parameters);
                 return stats;
             }
         }

@@ -142,8 +142,8 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                             deal.DeadStageInformation = stageInfoList.FirstOrDefault(t => t.DealId == deal.Id);
                             // Representatives, space types and markets are matched through link
                             // rows, so a deal with no link rows gets an empty list.
-                            var respresentativeIds = dealRepresentatives.Where(r => r.DealId == deal.Id).Select(r => r.RepresentativeId);
-                            deal.Representatives = representatives.Where(r => respresentativeIds.Contains(r.Id)).ToList();
+                            var representativeIds = dealRepresentatives.Where(r => r.DealId == deal.Id).Select(r => r.RepresentativeId);
+                            deal.Representatives = representatives.Where(r => representativeIds.Contains(r.Id)).ToList();
                             var spaceTypeIds = dealSpaceTypes.Where(r => r.DealId == deal.Id).Select(r => r.SpaceTypeId);
                             // Space types and markets stay lazy filters over the buffered lists
                             // and are evaluated each time they are enumerated.

@@ -61,7 +61,7 @@ namespace Melvanex.DataAccess.Repositories.JournalAgg
             using (var context = new DbContext(_connectionStringName))
             {
                 // Uses the same grouping and "ChangeType" split as FindAsync.
-                var result = await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GatLastForEnittyIdAndEntityTypeId,
+                var result = await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GetLastForEntityIdAndEntityTypeId,
                 (multiChange, modification) =>
                 {
                     MultiChange multiChangeEntry;

@@ -54,7 +54,7 @@ namespace Melvanex.DataAccess.Repositories.MarketAgg
             {
                 // The query is expected to return one boolean. SingleOrDefault yields false when
                 // there are no rows and throws when there is more than one.
-                var result = await ctx.QueryAsync<bool>(MarketQueries.CheckIspossibleToDelete, new
+                var result = await ctx.QueryAsync<bool>(MarketQueries.CheckIsPossibleToDelete, new
                 {
                     MarketId = marketId
                 });

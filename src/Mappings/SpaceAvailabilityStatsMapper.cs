@@ -7,11 +7,11 @@ using Melvanex.Domain.Aggregates.SpaceAvailabilityAgg;
 
 namespace Melvanex.DataAccess.Mappings
 {
-    public sealed class SpaceAvilabilityStatsMapper : ClassMapper<SpaceAvailabilityStats>
+    public sealed class SpaceAvailabilityStatsMapper : ClassMapper<SpaceAvailabilityStats>
     {
         #region  Central Dispatch
 
-        public SpaceAvilabilityStatsMapper()
+        public SpaceAvailabilityStatsMapper()
         {
             Table("SpaceAvailabilityStats");
             // Key and KeyType are written unqualified here because the DapperExtensions.Mapper
