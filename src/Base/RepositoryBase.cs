@@ -57,8 +57,7 @@ namespace Melvanex.DataAccess.Base
                 // finishes and is disposed only afterwards.
                 using (var context = CreateContext())
                 {
-                    var p = await context.FindByIdAsync<TRead, TKey>(id);
-                    return p;
+                    return await context.FindByIdAsync<TRead, TKey>(id);
                 }
             }
             catch (Exception ex)
@@ -158,8 +157,7 @@ namespace Melvanex.DataAccess.Base
                 return dynamicRepository.Convert(inserted);
             }
 
-            var x = context.Insert<TKey, TCreate>(entity);
-            return x;
+            return context.Insert<TKey, TCreate>(entity);
         }
 
         /// <summary>

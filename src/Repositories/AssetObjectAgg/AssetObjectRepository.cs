@@ -31,7 +31,7 @@ namespace Melvanex.DataAccess.Repositories.AssetObjectAgg
                 var assetObjectQuery = AssetObjectQueries.AssetObjectFindByMarketsAndType;
                 var objects = new Dictionary<int, AssetObjectDeal>();
 
-                var result = await ctx.QueryAsync<Domain.Aggregates.SpaceAgg.SpaceDeal,
+                await ctx.QueryAsync<Domain.Aggregates.SpaceAgg.SpaceDeal,
                     AssetObjectDeal, Domain.Aggregates.LocationAgg.Location,
                         AssetObjectDeal>(
                               sql: assetObjectQuery

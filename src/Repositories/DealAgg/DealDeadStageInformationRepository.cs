@@ -30,7 +30,7 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                 return (await ctx.QueryAsync<DealDeadStageInformation>(
                     DealQueries.GetDeadDealInformation,
                     new
-                    { id, localeId })).ToList().FirstOrDefault();
+                    { id, localeId })).FirstOrDefault();
             }
         }
     }

@@ -44,7 +44,7 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                 // the indexers below throw if any of the five stages is missing.
                 Dictionary<DealStages, DealsStageStats> lookup = statsList.ToDictionary(elem => (DealStages)elem.Id);
 
-                return await Task.FromResult(new DealsStagesStats
+                return new DealsStagesStats
                 {
                     Inquiry = new DealsStageStats
                     {
@@ -66,7 +66,7 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                     {
                         Area = lookup[DealStages.Executed].Area
                     },
-                });
+                };
             }
         }
 

@@ -31,9 +31,8 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
 
         public async Task<FullDeal> GetAsync(int id, int? brokerId, int localeId)
         {
-            FullDeal deal;
+            FullDeal deal = null;
             string sql = $"{DealQueries.DealGetFull}{Environment.NewLine}";
-            deal = null;
             using (var ctx = new DbContext(_connectionStringName))
             {
                 using (var multi = ctx.QueryMultiple(sql, new { Id = id, BrokerId = brokerId, LocaleId = localeId }))
@@ -107,9 +106,8 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
 
         public async Task<IEnumerable<FullDeal>> GetByClientIdAsync(int clientId, int localeId)
         {
-            IEnumerable<FullDeal> deals;
+            IEnumerable<FullDeal> deals = null;
             string sql = $"{DealQueries.DealGetFullByClientId}{Environment.NewLine}";
-            deals = null;
             using (var ctx = new DbContext(_connectionStringName))
             {
                 using (var multi = ctx.QueryMultiple(sql, new { ClientId = clientId, LocaleId = localeId }))

@@ -31,7 +31,7 @@ namespace Melvanex.DataAccess.Repositories.ExecutedDealAgg
                 if (masterContract != null)
                 {
                     masterContract.Client = await multi.ReadFirstOrDefaultAsync<Client>();
-                    masterContract.Contracts = await multi.ReadAsync<ExecutedContract>(); ;
+                    masterContract.Contracts = await multi.ReadAsync<ExecutedContract>();
                 }
                 return masterContract;
             }

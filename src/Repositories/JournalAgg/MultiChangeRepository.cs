@@ -33,7 +33,7 @@ namespace Melvanex.DataAccess.Repositories.JournalAgg
 			{
                 // The "ChangeType" split means columns from ChangeType onward map to Modification.
                 // Moving that column in the SQL would change the mapping.
-                var result = await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GetByEntityIdAndEntityType,
+                await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GetByEntityIdAndEntityType,
                 (multiChange, modification) =>
                 {
                     MultiChange multiChangeEntry;
@@ -61,7 +61,7 @@ namespace Melvanex.DataAccess.Repositories.JournalAgg
             using (var context = new DbContext(_connectionStringName))
             {
                 // Uses the same grouping and "ChangeType" split as FindAsync.
-                var result = await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GetLastForEntityIdAndEntityTypeId,
+                await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GetLastForEntityIdAndEntityTypeId,
                 (multiChange, modification) =>
                 {
                     MultiChange multiChangeEntry;
@@ -88,7 +88,7 @@ namespace Melvanex.DataAccess.Repositories.JournalAgg
             {
                 // Groups per CorrelationId across all of the client's deals. FinalResolutionAction
                 // modifications are dropped here as well.
-                var result = await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GetLastForDealsByClientId,
+                await context.QueryAsync<MultiChange, Modification, MultiChange>(JournalQueries.GetLastForDealsByClientId,
                 (multiChange, modification) =>
                 {
                     MultiChange multiChangeEntry;
