@@ -20,9 +20,9 @@ namespace Melvanex.DataAccess.Queries
         internal const string BrokerFilter = "(@BrokerId IS NULL OR d.BrokerId = @BrokerId)";
         internal const string AreaFilter = "(@AreaFrom IS NULL OR " + Area + " >= @AreaFrom) AND (@AreaTo IS NULL OR " + Area + " <= @AreaTo)";
         internal const string SpaceTypeMatch = "EXISTS (SELECT 1 FROM DealSpaceType dst WHERE dst.DealId = d.Id AND dst.SpaceTypeId = ANY(@SpaceTypes))";
-        private const string AssetFilter = "(@f4 = 0 OR EXISTS (" + OptionAssets + " AND a.Id = ANY(@AssetIds)))";
-        private const string CityFilter = "(@f5 = 0 OR EXISTS (" + OptionAssets + " AND a.City = ANY(@Cities)))";
-        private const string MarketFilter = "(@f6 = 0 OR EXISTS (SELECT 1 FROM DealMarket dm WHERE dm.DealId = d.Id AND dm.MarketId = ANY(@MarketIds)))";
+        private const string AssetFilter = "(@HasAssetIds = 0 OR EXISTS (" + OptionAssets + " AND a.Id = ANY(@AssetIds)))";
+        private const string CityFilter = "(@HasCities = 0 OR EXISTS (" + OptionAssets + " AND a.City = ANY(@Cities)))";
+        private const string MarketFilter = "(@HasMarketIds = 0 OR EXISTS (SELECT 1 FROM DealMarket dm WHERE dm.DealId = d.Id AND dm.MarketId = ANY(@MarketIds)))";
 
         #endregion
 
@@ -47,13 +47,13 @@ FROM (
         CASE @SortField WHEN 'Area' THEN " + Area + @" WHEN 'Stage' THEN d.DealStageId END AS NumberKey
     FROM Deal d JOIN Client c ON c.Id = d.ClientId LEFT JOIN ""user"" u ON u.Id = d.LeadUserId
     WHERE " + BrokerFilter + @" AND (d.DateDead IS NOT NULL) = @isDead
-        AND (@f1 = 0 OR d.DealStageId = ANY(@Stages))
-        AND (@f2 = 0 OR " + SpaceTypeMatch + @")
-        AND (@f3 = 0 OR c.IndustryId = ANY(@Industries))
+        AND (@HasStages = 0 OR d.DealStageId = ANY(@Stages))
+        AND (@HasSpaceTypes = 0 OR " + SpaceTypeMatch + @")
+        AND (@HasIndustries = 0 OR c.IndustryId = ANY(@Industries))
         AND " + AreaFilter + @"
         AND " + AssetFilter + @" AND " + CityFilter + @" AND " + MarketFilter + @"
-        AND (@f7 = 0 OR d.LeadUserId = ANY(@LeadUserIds))
-        AND (@f8 = 0 OR d.DealTypeId = ANY(@DealTypes))
+        AND (@HasLeadUserIds = 0 OR d.LeadUserId = ANY(@LeadUserIds))
+        AND (@HasDealTypes = 0 OR d.DealTypeId = ANY(@DealTypes))
 ) keys
 ORDER BY RowNumber OFFSET @Offset LIMIT @PageSize";
 
@@ -97,8 +97,8 @@ ORDER BY p.RowNumber, r.Name, r.Id";
     COUNT(*) FILTER (WHERE d.DateDead IS NULL AND d.DealStageId = 5)::int AS Executed,
     COUNT(*) FILTER (WHERE d.DateDead IS NOT NULL)::int AS Dead
 FROM Deal d JOIN Client c ON c.Id = d.ClientId
-WHERE " + BrokerFilter + " AND (@f1 = 0 OR " + SpaceTypeMatch + @")
-    AND (@f2 = 0 OR c.IndustryId = ANY(@Industries)) AND " + AreaFilter + " AND " + AssetFilter;
+WHERE " + BrokerFilter + " AND (@HasSpaceTypes = 0 OR " + SpaceTypeMatch + @")
+    AND (@HasIndustries = 0 OR c.IndustryId = ANY(@Industries)) AND " + AreaFilter + " AND " + AssetFilter;
 
         public const string GetSpaceTypesWithinDeals = "SELECT Id, DealId, SpaceTypeId FROM DealSpaceType WHERE DealId = ANY(@Deals) ORDER BY DealId, Id";
 

@@ -75,7 +75,7 @@ namespace Melvanex.DataAccess.Repositories.ClientAgg
                             clientItem.Representatives.Add(r);
                         }
                         return c;
-                    }, new {Id = id, Brokerid = brokerId}, splitOn: "Id");
+                    }, new {Id = id, BrokerId = brokerId}, splitOn: "Id");
 
 
 

@@ -49,20 +49,20 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                         SortDirection = sortDirection,
                         Offset = (pageNumber - 1) * pageSize,
                         PageSize = pageSize,
-                        f1 = (stages == null || stages.Length == 0) ? 0 : 1,
-                        f2 = (spaceTypes == null || spaceTypes.Length == 0) ? 0 : 1,
-                        f3 = (industries == null || industries.Length == 0) ? 0 : 1,
+                        HasStages = (stages == null || stages.Length == 0) ? 0 : 1,
+                        HasSpaceTypes = (spaceTypes == null || spaceTypes.Length == 0) ? 0 : 1,
+                        HasIndustries = (industries == null || industries.Length == 0) ? 0 : 1,
                         AssetIds = assetIds,
-                        f4 = (assetIds == null || !assetIds.Any()) ? 0 : 1,
+                        HasAssetIds = (assetIds == null || !assetIds.Any()) ? 0 : 1,
                         LocaleId = localeId,
                         isDead = isDead,
-                        f5 = (cities == null || !cities.Any()) ? 0 : 1,
+                        HasCities = (cities == null || !cities.Any()) ? 0 : 1,
                         Cities = cities,
-                        f6 = (marketIds == null || !marketIds.Any()) ? 0 : 1,
-                        f7 = (leadUserIds == null || !leadUserIds.Any()) ? 0 : 1,
+                        HasMarketIds = (marketIds == null || !marketIds.Any()) ? 0 : 1,
+                        HasLeadUserIds = (leadUserIds == null || !leadUserIds.Any()) ? 0 : 1,
                         LeadUserIds = leadUserIds,
                         MarketIds = marketIds,
-                        f8 = (dealTypes == null || !dealTypes.Any()) ? 0 : 1,
+                        HasDealTypes = (dealTypes == null || !dealTypes.Any()) ? 0 : 1,
                         DealTypes = dealTypes
                     });
                     var sql = DealQueries.DealFindByCriteriaFromTemp;
@@ -141,8 +141,8 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
         }
 
         /// <summary>
-        /// Counts over deals that match the given filters. f1, f2 and f4 mark whether spaceTypes,
-        /// industries and assetIds hold any values.
+        /// Counts over deals that match the given filters. HasSpaceTypes, HasIndustries and
+        /// HasAssetIds mark whether spaceTypes, industries and assetIds hold any values.
         /// </summary>
         public async Task<DealStats> GetStats(int? brokerId, int[] spaceTypes, int[] industries, int? areaFrom, int? areaTo, int[] assetIds)
         {
@@ -159,9 +159,9 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                                 Industries = industries,
                                 AreaFrom = areaFrom,
                                 AreaTo = areaTo,
-                                f1 = (spaceTypes == null || spaceTypes.Length == 0) ? 0 : 1,
-                                f2 = (industries == null || industries.Length == 0) ? 0 : 1,
-                                f4 = (assetIds == null || assetIds.Length == 0) ? 0 : 1,
+                                HasSpaceTypes = (spaceTypes == null || spaceTypes.Length == 0) ? 0 : 1,
+                                HasIndustries = (industries == null || industries.Length == 0) ? 0 : 1,
+                                HasAssetIds = (assetIds == null || assetIds.Length == 0) ? 0 : 1,
                                 AssetIds = assetIds
                             });
             }
@@ -213,11 +213,11 @@ namespace Melvanex.DataAccess.Repositories.DealAgg
                         ctx.QueryAsync<Deal>(sql, new
                         {
                             BrokerId = brokerId,
-                            f5 = (cities == null || !cities.Any()) ? 0 : 1,
+                            HasCities = (cities == null || !cities.Any()) ? 0 : 1,
                             Cities = cities,
-                            f6 = (marketIds == null || !marketIds.Any()) ? 0 : 1,
+                            HasMarketIds = (marketIds == null || !marketIds.Any()) ? 0 : 1,
                             MarketIds = marketIds,
-                            f4 = (assetIds == null || !assetIds.Any()) ? 0 : 1,
+                            HasAssetIds = (assetIds == null || !assetIds.Any()) ? 0 : 1,
                             AssetIds = assetIds
                         });
             }
